@@ -1,5 +1,3 @@
-using Pritara;
-
 public static class LoggerTypeExtension {
     public static bool IsAudioLogger(this LoggerType loggerType) 
     {

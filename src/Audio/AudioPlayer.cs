@@ -1,6 +1,4 @@
-using FileViewer.DataAccess;
 using FileViewer.DataProcessors;
-using FileViewer.FilterBuilder;
 using System;
 
 namespace FileViewer.Audio

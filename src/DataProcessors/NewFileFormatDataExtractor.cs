@@ -1,5 +1,4 @@
 using FileViewer.Constants;
-using IppManaged;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -166,7 +166,7 @@ namespace FileViewer.Presenters
                     ViewerClass.Refresh();
                     break;
                 case "AudioScale":
-                    ((AudioViewer)ViewerClass).ViewRange = (float)bd.AudioScale;
+                    ((AudioViewer)ViewerClass).ViewRange = bd.AudioScale;
                     ((AudioViewer)ViewerClass).ScalePointsToViewRange();
                     ((AudioViewer)ViewerClass).MainView.Refresh();
                     UpdateYAxis();
@@ -190,7 +190,7 @@ namespace FileViewer.Presenters
             // The audio is converted to bytes first, and that byte data is amplified by the
             // current volume before playing.
             byte[] byteRepresentationOfSoundInView = AudioModel.ConvertFilteredDataToByte();
-            byte[] amplifiedByteRepresentationOfSoundInView = AudioModel.AmplifyAudio(byteRepresentationOfSoundInView, (float)bd.Volume);
+            byte[] amplifiedByteRepresentationOfSoundInView = AudioModel.AmplifyAudio(byteRepresentationOfSoundInView, bd.Volume);
 
             AudioPlayer.PlayData(amplifiedByteRepresentationOfSoundInView, (int)AudioModel.Frequency);
             AudioPlayer.IsPlaying = true;

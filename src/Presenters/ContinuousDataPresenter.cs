@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using ConversionLibrary;
 using FileViewer.Errors;
 using FileViewer.Models;
 using FileViewer.ViewerTools;
@@ -26,6 +25,8 @@ namespace FileViewer.Presenters
         #endregion
 
         #region Properties
+
+        private IControllerModel ControllerModel => bd;
 
         private IContinuousDataModel ContinuousDataModel
         {

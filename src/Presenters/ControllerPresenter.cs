@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
-using ConversionLibrary;
 using FileViewer.ViewerTools;
 using FileViewer.Views;
 using WeifenLuo.WinFormsUI.Docking;

@@ -4,7 +4,6 @@ using System.Linq;
 using FileViewer.Filters;
 using FileViewer.FilterClasses;
 using FileViewer.Models;
-using FileViewer.PipeClasses;
 
 using static FileViewer.Constants.ConstantValues.Filters; 
 using FileViewer.Views.SettingsForms; 

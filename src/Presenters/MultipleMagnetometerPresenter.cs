@@ -14,6 +14,7 @@ namespace FileViewer.Presenters
     class MultipleMagnetometerPresenter : ScrollableParentPresenter
     {
         private IMultipleMagnetometerModel MultipleMagnetometerModel { get; set; }
+        private IControllerModel ControllerModel => bd;
         public override event ScrollMouseEventHandler ZoomEvent;
         public event ClickDragMouseEventHandler OnClickDragMouse;
         private IMultipleMagnetometerView MultipleMagnetometerView { get; set; }

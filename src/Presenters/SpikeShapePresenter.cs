@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FileViewer.Models;
-using FileViewer.PipeClasses;
 using FileViewer.Views;
 using FileViewer.Views.SettingsForms;
 using WeifenLuo.WinFormsUI.Docking;

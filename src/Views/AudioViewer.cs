@@ -8,8 +8,6 @@ using static FileViewer.Constants.ConstantValues.Audio;
 using static FileViewer.Constants.ConstantValues.Graph;
 using static FileViewer.Constants.ConstantValues.OtherData;
 using static FileViewer.Constants.ConstantValues.Debug;
-using Event_File_Reader;
-using MathTools;
 
 namespace FileViewer.Views
 {

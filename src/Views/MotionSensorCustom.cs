@@ -5,13 +5,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Event_File_Reader;
 using static FileViewer.Constants.ConstantValues.MotionSensor;
-using MathTools;
-using OrientationViewing;
 using static FileViewer.Properties.Resources;
-using Symbol;
-using static CustomDialog.CustomDialog;
 
 namespace FileViewer.Views
 {

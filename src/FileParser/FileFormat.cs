@@ -1,0 +1,8 @@
+namespace FileViewer.FileParser
+{
+    public enum FileFormat
+    {
+        OldFileFormat,
+        NewFileFormat
+    }
+}

@@ -1,0 +1,9 @@
+namespace FileViewer.Filters
+{
+    public enum FrequencyGuessStatus
+    {
+        Good,
+        TooHigh,
+        TooLow
+    }
+}

@@ -1,0 +1,6 @@
+namespace FileViewer.Models
+{
+    public interface IFilterable
+    {
+    }
+}

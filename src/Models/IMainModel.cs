@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace FileViewer.Models
+{
+    public interface IMainModel
+    {
+        event PropertyChangedEventHandler PropertyChanged;
+
+        bool Gridlines { get; set; }
+        bool ZoomSelected { get; set; }
+        bool CustomZoomSelected { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace FileViewer.Views
+{
+    public interface IThermistorViewer
+    {
+    }
+}
