@@ -32,6 +32,7 @@ namespace FileViewer.Views
             // set up below can host the docked panes.
             IsMdiContainer = true;
 
+            DockPanel.Theme = new PlainTheme();
             DockPanel.DockLeftPortion = 220;
             DockPanel.UpdateDockWindowZOrder(DockStyle.Left, true);
 
