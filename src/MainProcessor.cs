@@ -1068,11 +1068,11 @@ namespace FileViewer
                     );
                 
             }
-            // The cast to NewFileCollectionAttributes is evaluated for both formats when the
-            // arguments are built.
+            // The old format has no block timestamps: its motion data starts with the first file
+            // in memory.
             var motionSensorData = DataExtractor.ExtractMotionSensorData(motionSensorRawBytes,ControllerModel.StartTime,
                 ControllerModel.TimeSpan, FileCollection.RelativeStartTimesOfFiles[firstFileInMemory],
-                ((NewFileCollectionAttributes)FileCollection).StartTimesOfFiles[firstFileInMemory]);
+                (FileCollection as NewFileCollectionAttributes)?.StartTimesOfFiles[firstFileInMemory]);
 
             // If any of the three sensor arrays is empty the model and view are not updated. The
             // notice is raised only while the flag is false; afterwards, empty data is skipped
@@ -1166,10 +1166,11 @@ namespace FileViewer
 
                 data = DataExtractor.ExtractChannel(startupData, channelToExtract, audioNumberOfChannels);
             }
-            // The bit depth and sign are always read through a cast to
-            // NewFileCollectionAttributes, including on the old-format branch.
-            float[] dataInFloatingPoint = AudioModel.ProcessAudioData(data, totalSamples, ((NewFileCollectionAttributes)FileCollection).AudioNumberOfBits.Value,
-                  ((NewFileCollectionAttributes)FileCollection).AudioIsSigned.Value);
+            // The new format has its own audio bit depth and sign; the old format's audio channel
+            // shares the neural ADC's.
+            var newFileCollection = FileCollection as NewFileCollectionAttributes;
+            float[] dataInFloatingPoint = AudioModel.ProcessAudioData(data, totalSamples, newFileCollection?.AudioNumberOfBits.Value ?? FileCollection.NumberOfAdcBits.Value,
+                  newFileCollection?.AudioIsSigned.Value ?? FileCollection.AreAdcSigned != 0);
 
             AudioPresenter.UpdateAudioDataToDisplay(dataInFloatingPoint, sampleIndex);
             AudioPresenter.UpdateDataInView();

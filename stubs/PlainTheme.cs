@@ -12,6 +12,8 @@ namespace WeifenLuo.WinFormsUI.Docking
 {
     public class PlainTheme : ThemeBase
     {
+        private const int CaptionHeight = 21;
+
         public PlainTheme()
         {
             Extender.AutoHideStripFactory = new Factory();
@@ -104,7 +106,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             private Rectangle CloseBounds => new Rectangle(Width - Height, 0, Height, Height);
 
-            protected override int MeasureHeight() => Font.Height + 8;
+            protected override int MeasureHeight() => CaptionHeight;
 
             protected override void OnPaint(PaintEventArgs e)
             {
@@ -133,7 +135,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             public Strip(DockPane pane) : base(pane) { }
 
             protected override int MeasureHeight() =>
-                Appearance == DockPane.AppearanceStyle.ToolWindow && Tabs.Count <= 1 ? 0 : Font.Height + 8;
+                Appearance == DockPane.AppearanceStyle.ToolWindow && Tabs.Count <= 1 ? 0 : CaptionHeight;
 
             protected override void EnsureTabVisible(IDockContent content) { }
 

@@ -169,7 +169,7 @@ namespace FileViewer.DataProcessors
         protected abstract float GetMagnetometerFrequency();
 
         public MotionSensorRawData ExtractMotionSensorData(byte[] motionSensorColumn, float startTimeInS,
-            float timeSpanInS, float startTimeOfDataInMs, int firstNeuralTimestamp)
+            float timeSpanInS, float startTimeOfDataInMs, int? firstNeuralTimestamp)
         {
             short[] motionSensorData = new short[motionSensorColumn.Length / 2];
             Buffer.BlockCopy(motionSensorColumn, 0, motionSensorData, 0, motionSensorColumn.Length);
@@ -208,7 +208,7 @@ namespace FileViewer.DataProcessors
             int startOfGyroscopeDataInView=0;
             // The delay uses the first good accelerometer timestamp, and the accelerometer
             // timestamps are used for all three sensors below.
-            int delaytimeStamp = firstNeuralTimestamp - accelerometerTimestamps[0];
+            int delaytimeStamp = (firstNeuralTimestamp ?? accelerometerTimestamps[0]) - accelerometerTimestamps[0];
 
             accelerometerData = MotionSensorRawData.GetDataInView(accelerometerData, startTimeInS, startTimeOfDataInMs, delaytimeStamp, timeSpanInS,
                 1000f, accelerometerTimestamps, accelerometerDataSizes, ref startOfAccelerometerDataInView, 3);

@@ -161,9 +161,7 @@ namespace FileViewer.Models
             }
 
             Range = (max - min) / 2;
-            // max and min are passed in swapped, so the divisor comes out as min - max, which is
-            // negative.
-            ScaledData = ScaleAudioData(dataToDisplay, max, min);
+            ScaledData = ScaleAudioData(dataToDisplay, min, max);
             return FilterAudioData(ScaledData, numberOfFilterBufferPoints, min, max);
         }
 

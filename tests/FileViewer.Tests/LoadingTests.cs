@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using FileViewer.FileParser;
+using FileViewer.Models;
+using FileViewer.Views;
+using Xunit;
+
+namespace FileViewer.Tests
+{
+    /// <summary>
+    /// Loads recordings the way the program does, through MainForm's files argument.
+    /// </summary>
+    public class LoadingTests
+    {
+        /// <summary>
+        /// Opens MainForm on the files and returns the MainProcessor it joined to its events.
+        /// </summary>
+        internal static MainProcessor Open(MainForm form) =>
+            (MainProcessor)((Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Target;
+
+        internal static T Get<T>(object owner, string property) =>
+            (T)owner.GetType().GetProperty(property, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+
+        private static float Peak(float[] values) => values.Skip(values.Length / 4).Max(Math.Abs);
+
+        /// <summary> Half the peak-to-peak swing: audio is 10000 counts of a 16-bit range. </summary>
+        private static void AssertAudioSwing(float[] values) => Assert.InRange((values.Max() - values.Min()) / 2, 0.145, 0.16);
+
+        [Fact]
+        public void OldFormatNeuralRecordingLoadsFromTheLog()
+        {
+            var files = Recordings.WriteOldFormat(Recordings.NewFolder());
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var collection = Get<FileCollectionAttributes>(processor, "FileCollection");
+                Assert.Equal(8, collection.NumberOfChannels);
+                Assert.Equal(20000f, collection.SamplingFrequency);
+                Assert.Equal(LoggerType.MouseLog16, collection.ThisLoggerType);
+                Assert.Equal(DataTypes.Event | DataTypes.Neural, collection.DataTypesPresent);
+
+                var continuous = Get<ContinuousDataModel>(processor, "ContinuousDataModel");
+                Assert.Equal(8, continuous.DataToDisplay.Count);
+                for (int channel = 0; channel < 8; channel++)
+                    Assert.InRange(Peak(continuous.DataToDisplay[channel]) / ((channel + 1) * 500 * 1.95e-7f), 0.9, 1.1);
+            }
+        }
+
+        [Fact]
+        public void OldFormatAudioAndMotionChannelsUseTheOldFormatsValues()
+        {
+            var files = Recordings.WriteOldFormat(Recordings.NewFolder(), audioAndMotion: true);
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var collection = Get<FileCollectionAttributes>(processor, "FileCollection");
+                Assert.Equal(DataTypes.Event | DataTypes.Neural | DataTypes.Audio | DataTypes.MotionSensor, collection.DataTypesPresent);
+                Assert.Equal(Enumerable.Range(0, 14), collection.NeuralChannelList);
+
+                var audio = Get<AudioModel>(processor, "AudioModel");
+                AssertAudioSwing(audio.DataToPlot);
+
+                var motion = Get<MotionSensorModel>(processor, "MotionSensorModel");
+                Assert.Equal(1000, motion.AccelerometerData[0].Length);
+                Assert.Equal(1000 / 32768f, motion.AccelerometerData[0][500], 4);
+            }
+        }
+
+        [Fact]
+        public void NewFormatRecordingFillsEveryView()
+        {
+            var files = Recordings.WriteNewFormat(Recordings.NewFolder());
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var collection = Get<FileCollectionAttributes>(processor, "FileCollection");
+                Assert.Equal(16000f, collection.SamplingFrequency);
+                Assert.Equal(LoggerType.MS9, collection.ThisLoggerType);
+                Assert.Equal(DataTypes.Neural | DataTypes.Audio | DataTypes.MotionSensor | DataTypes.Multiple_Magnetometer | DataTypes.Altimeter | DataTypes.Thermistor | DataTypes.NoData,
+                    collection.DataTypesPresent);
+
+                var continuous = Get<ContinuousDataModel>(processor, "ContinuousDataModel");
+                Assert.InRange(Peak(continuous.DataToDisplay[3]) / (4 * 500 * 1.95e-7f), 0.9, 1.1);
+                AssertAudioSwing(Get<AudioModel>(processor, "AudioModel").DataToPlot);
+                var motion = Get<MotionSensorModel>(processor, "MotionSensorModel");
+                Assert.Equal(2100 / 32768f, motion.GyroscopeData[1][500], 4);
+                Assert.Equal(0f, Get<AltimeterModel>(processor, "AltimeterModel").AltimeterDataMeters[0], 3);
+                var thermistor = Get<ThermistorModel>(processor, "ThermistorModel");
+                Assert.Equal(37f, thermistor.DataToPlot[0][0], 3);
+                var magnetometers = Get<MultipleMagnetometerModel>(processor, "MultipleMagnetometerModel");
+                Assert.Equal(1200 * 0.01f / 1200, magnetometers.MultipleMagnetometerData[0][0][500], 4);
+            }
+        }
+    }
+}
