@@ -349,11 +349,9 @@ namespace FileViewer.Models
                             continue;
                         }
 
-                        string type = filter.GetType().ToString();
-                        // Only the short class name is stored, such as "Chebyshev1". On import it
-                        // is parsed as a FilterType name, so a class name that differs from its
-                        // enum name will be rejected when read back.
-                        string filterType = type.Substring(type.LastIndexOf('.') + 1);
+                        // Stored as the FilterType name, which import parses back.
+                        string filterType = (filter is Chebyshev1 ? FilterType.ChebyshevI : filter is Chebyshev2 ? FilterType.ChebyshevII :
+                            filter is Elliptic1 ? FilterType.Elliptic : filter is Bessel1 ? FilterType.Bessel : FilterType.Butterworth).ToString();
                         // Parameters a filter type does not use are written as 0. Import ignores
                         // those fields for types that do not use them.
                         double passRipple = 0;
