@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace FileViewer.Models
 {
     public interface IMotionSensorModel
     {
+        event PropertyChangedEventHandler PropertyChanged;
+
         List<float[]> AccelerometerData { get; }
         List<float[]> GyroscopeData { get; }
         List<float[]> MagnetometerData { get; }

@@ -88,7 +88,6 @@ namespace FileViewer.Presenters
 
         private void SubscribeToViewEvents()
         {
-            base.SubscribeToViewEvents();
 
             ( ( Control ) ViewerClass ).MouseWheel += ViewerClass_MouseWheel;
             ViewerClass.CustomZoom += ContinuousViewer_CustomZoom;

@@ -78,6 +78,16 @@ namespace FileViewer.Presenters
         /// </summary>
         private void SubscribeToModelEvents()
         {
+            MotionSensorModel.PropertyChanged += MotionSensorModel_PropertyChanged;
+        }
+
+        /// <summary>
+        /// New accelerometer or gyroscope ranges are handed to the viewer.
+        /// </summary>
+        private void MotionSensorModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UpdateRangeValues(MotionSensorModel.AccelerometerRange, MotionSensorModel.GyroscopeRange);
+            UpdateDataInView();
         }
 
         /// <summary>
@@ -85,6 +95,7 @@ namespace FileViewer.Presenters
         /// </summary>
         private void UnsubscribeToModelEvents()
         {
+            MotionSensorModel.PropertyChanged -= MotionSensorModel_PropertyChanged;
         }
 
         /// <summary>

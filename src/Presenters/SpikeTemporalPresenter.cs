@@ -123,7 +123,6 @@ namespace FileViewer.Presenters {
         /// base one; the base constructor has already called the base version once.
         /// </summary>
         void SubscribeToViewEvents () {
-            base.SubscribeToViewEvents ();
             ViewerClass.MouseWheel += ViewerClass_MouseWheel;
 
             #region Local

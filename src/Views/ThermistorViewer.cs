@@ -34,6 +34,7 @@ namespace FileViewer.Views
             Text = "Thermistor view";
             Icon = Resources.dtsymbol3_rNd_icon;
             DefaultRange = 5;
+            DefaultDockState = WeifenLuo.WinFormsUI.Docking.DockState.DockBottom;
         }
 
         #region Form events

@@ -19,8 +19,19 @@ namespace FileViewer.Tests
         internal static MainProcessor Open(MainForm form) =>
             (MainProcessor)((Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Target;
 
-        internal static T Get<T>(object owner, string property) =>
-            (T)owner.GetType().GetProperty(property, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        internal static T Get<T>(object owner, string property)
+        {
+            for (var type = owner.GetType(); ; type = type.BaseType)
+            {
+                const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+                var found = type.GetProperty(property, flags);
+                if (found != null)
+                    return (T)found.GetValue(owner);
+                var field = type.GetField(property, flags);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+        }
 
         private static float Peak(float[] values) => values.Skip(values.Length / 4).Max(Math.Abs);
 

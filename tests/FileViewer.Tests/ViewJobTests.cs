@@ -1,0 +1,80 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FileViewer.Models;
+using FileViewer.Presenters;
+using FileViewer.Views;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+using static FileViewer.Tests.LoadingTests;
+
+namespace FileViewer.Tests
+{
+    /// <summary>
+    /// Zoom, restore view and motion-sensor ranges on a new-format recording, as MainProcessor joins them.
+    /// </summary>
+    public class ViewJobTests
+    {
+        private static void Raise(object owner, string eventName, params object[] args) =>
+            ((Delegate)typeof(MainForm).Assembly.GetTypes().Select(t => t.GetField(eventName, BindingFlags.NonPublic | BindingFlags.Instance))
+                .First(f => f != null && f.DeclaringType.IsInstanceOfType(owner)).GetValue(owner))?.DynamicInvoke(args);
+
+        [Fact]
+        public void ClickDragZoomOverTheMiddleHalfZoomsOnce()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                var processor = Open(form);
+                var controller = Get<IControllerModel>(processor, "ControllerModel");
+                controller.UpdateMultipleProperties(0.4f, 2f);
+
+                foreach (var presenter in new object[] { Get<ContinuousDataPresenter>(processor, "ContinuousDataPresenter"),
+                    Get<AudioPresenter>(processor, "AudioPresenter"), Get<SpikeTemporalPresenter>(processor, "SpikeTemporalPresenter") })
+                {
+                    var viewer = Get<ViewerClass>(presenter, "ViewerClass");
+                    controller.UpdateMultipleProperties(0.4f, 2f);
+                    var drag = new ClickDragMouseEventArgs(new Rectangle(100, 0, 200, 50), new Size(400, 50), MouseButtons.Left, 1, 0, 0, 0);
+                    Raise(viewer, "ClickDragMouse", viewer, drag);
+
+                    Assert.Equal(0.9f, controller.StartTime, 3);
+                    Assert.Equal(1f, controller.TimeSpan, 3);
+                }
+            }
+        }
+
+        [Fact]
+        public void RestoreViewDocksTheThermistorViewAtTheBottom()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                var dockPanel = form.Controls.OfType<DockPanel>().Single();
+                var thermistor = dockPanel.Contents.OfType<ThermistorViewer>().Single();
+                thermistor.Hide();
+
+                Raise(form, "RestoreView", form, EventArgs.Empty);
+
+                Assert.Equal(DockState.DockBottom, thermistor.DockState);
+            }
+        }
+
+        [Fact]
+        public void NewMotionSensorRangesReachTheViewer()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                var processor = Open(form);
+                var model = Get<MotionSensorModel>(processor, "MotionSensorModel");
+                var viewer = Get<ViewerClass>(Get<MotionSensorPresenter>(processor, "MotionSensorPresenter"), "ViewerClass");
+
+                model.AccelerometerRange = 78.48f;
+                model.GyroscopeRange = 1000f;
+
+                var plots = Get<Array>(viewer, "MotionSensorDataSingleTypeArray");
+                Assert.Equal(78.48f, Get<float>(plots.GetValue(0), "MaximumValue"));
+                Assert.Equal(1000f, Get<float>(plots.GetValue(1), "MaximumValue"));
+            }
+        }
+    }
+}
