@@ -208,7 +208,7 @@ namespace FileViewer.DataProcessors
             int startOfGyroscopeDataInView=0;
             // The delay uses the first good accelerometer timestamp, and the accelerometer
             // timestamps are used for all three sensors below.
-            int delaytimeStamp = (firstNeuralTimestamp ?? accelerometerTimestamps[0]) - accelerometerTimestamps[0];
+            int delaytimeStamp = (firstNeuralTimestamp - accelerometerTimestamps[0]) ?? 0;
 
             accelerometerData = MotionSensorRawData.GetDataInView(accelerometerData, startTimeInS, startTimeOfDataInMs, delaytimeStamp, timeSpanInS,
                 1000f, accelerometerTimestamps, accelerometerDataSizes, ref startOfAccelerometerDataInView, 3);

@@ -52,6 +52,12 @@ namespace FileViewer.Filters
         public FilterPassType FilterPassType { get; set; }
 
         /// <summary>
+        /// The family of this filter, as FilterType names it.
+        /// </summary>
+        public FilterType Type => this is Butterworth ? FilterType.Butterworth : this is Chebyshev1 ? FilterType.ChebyshevI :
+            this is Chebyshev2 ? FilterType.ChebyshevII : this is Elliptic1 ? FilterType.Elliptic : FilterType.Bessel;
+
+        /// <summary>
         /// String path to the relevant dll.
         /// </summary>
         public const string filterDll = "DSPFilters.dll";

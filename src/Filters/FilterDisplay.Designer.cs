@@ -55,25 +55,7 @@ namespace FileViewer.Filters
             tlp.ColumnCount = 2;
             filterTabPage.Controls.Add(tlp);
 
-            // determine filter type
-            FilterType FType = FilterType.Bessel;
-
-            if (thisFilter is FileViewer.Filters.Butterworth)
-            {
-                FType = FilterType.Butterworth;
-            }
-            else if (thisFilter is FileViewer.Filters.Chebyshev1)
-            {
-                FType = FilterType.ChebyshevI;
-            }
-            else if (thisFilter is FileViewer.Filters.Chebyshev2)
-            {
-                FType = FilterType.ChebyshevII;
-            }
-            else if (thisFilter is FileViewer.Filters.Elliptic1)
-            {
-                FType = FilterType.Elliptic;
-            }
+            FilterType FType = thisFilter.Type;
 
             FilterPassType FPassType = thisFilter.FilterPassType;
 

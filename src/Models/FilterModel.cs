@@ -350,8 +350,7 @@ namespace FileViewer.Models
                         }
 
                         // Stored as the FilterType name, which import parses back.
-                        string filterType = (filter is Chebyshev1 ? FilterType.ChebyshevI : filter is Chebyshev2 ? FilterType.ChebyshevII :
-                            filter is Elliptic1 ? FilterType.Elliptic : filter is Bessel1 ? FilterType.Bessel : FilterType.Butterworth).ToString();
+                        string filterType = filter.Type.ToString();
                         // Parameters a filter type does not use are written as 0. Import ignores
                         // those fields for types that do not use them.
                         double passRipple = 0;
