@@ -215,8 +215,8 @@ namespace FileViewer.Views
         /// <summary> Redraws the main view </summary>
         public override void MainView_Paint(object sender, PaintEventArgs e)
         {
-            // Painting the main view repaints the whole panel so every sub-plot redraws together.
-            Refresh();
+            // Painting the main view repaints the plot table so every sub-plot redraws together.
+            TableLayoutPanelMain.Refresh();
         }
 
         /// <summary>

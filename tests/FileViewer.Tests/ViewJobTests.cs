@@ -76,5 +76,31 @@ namespace FileViewer.Tests
                 Assert.Equal(1000f, Get<float>(plots.GetValue(1), "MaximumValue"));
             }
         }
+
+        [Fact]
+        public void MotionSensorViewPaintsWithoutRepaintingItself()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                var viewer = form.Controls.OfType<DockPanel>().Single().Contents.OfType<MotionSensorViewer>().Single();
+                viewer.Activate();
+                int paints = 0;
+                // A view that repaints itself from its own paint never stops: unhook it at the fourth.
+                viewer.MainView.Paint += (sender, e) =>
+                {
+                    if (++paints > 3)
+                        viewer.MainView.Paint -= viewer.MainView_Paint;
+                };
+                viewer.MainView.Invalidate();
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+
+                Assert.InRange(paints, 1, 3);
+            }
+        }
     }
 }
