@@ -10,11 +10,8 @@ namespace FileViewer.Tests
 {
     public class FilterCollectionTests
     {
-        /// <summary>
-        /// Answers the next file dialog with the given path, as a user typing it and pressing the
-        /// dialog's Save or Open button.
-        /// </summary>
-        private static void AnswerFileDialog(string path)
+        /// <summary> Hands the next modal dialog to answer once it opens. </summary>
+        internal static void AnswerNextDialog(Action<Form> answer)
         {
             var timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
@@ -23,12 +20,21 @@ namespace FileViewer.Tests
                 if (dialog == null)
                     return;
                 timer.Stop();
-                var nameBox = Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                nameBox.Text = path;
-                Controls(dialog).OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
+                answer(dialog);
             };
             timer.Start();
         }
+
+        /// <summary>
+        /// Answers the next file dialog with the given path, as a user typing it and pressing the
+        /// dialog's Save or Open button.
+        /// </summary>
+        private static void AnswerFileDialog(string path) => AnswerNextDialog(dialog =>
+        {
+            var nameBox = Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            nameBox.Text = path;
+            Controls(dialog).OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
+        });
 
         private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));

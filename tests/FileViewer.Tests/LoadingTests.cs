@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using FileViewer.FileParser;
@@ -101,6 +102,42 @@ namespace FileViewer.Tests
                 Assert.Equal(37f, thermistor.DataToPlot[0][0], 3);
                 var magnetometers = Get<MultipleMagnetometerModel>(processor, "MultipleMagnetometerModel");
                 Assert.Equal(1200 * 0.01f / 1200, magnetometers.MultipleMagnetometerData[0][0][500], 4);
+            }
+        }
+
+        /// <summary> Raises MainForm's LoadFiles and returns the caption of the message box it closed. </summary>
+        private static string LoadAndCloseMessage(MainForm form, params string[] files)
+        {
+            string caption = null;
+            FilterCollectionTests.AnswerNextDialog(dialog =>
+            {
+                caption = dialog.Text;
+                dialog.Close();
+            });
+            ((Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form))
+                .DynamicInvoke(form, new LoadFileEventArgs(files));
+            return caption;
+        }
+
+        [Fact]
+        public void WrongSelectionShowsItsMessageAndKeepsTheViews()
+        {
+            var folder = Recordings.NewFolder();
+            var files = Recordings.WriteNewFormat(folder);
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var continuous = Get<ContinuousDataModel>(processor, "ContinuousDataModel");
+                var secondLog = Path.Combine(folder, "NEUS_EVENTLOG.DF1");
+                File.Copy(files[1], secondLog);
+                var gapFile = Path.Combine(folder, "NEUR0002.DF1");
+                File.Copy(files[0], gapFile);
+
+                Assert.Equal("Invalid file selection", LoadAndCloseMessage(form, files[0], files[1], secondLog));
+                Assert.Equal("File read error", LoadAndCloseMessage(form, files[0], gapFile, files[1]));
+
+                Assert.Same(continuous, Get<ContinuousDataModel>(processor, "ContinuousDataModel"));
+                Assert.Equal(8, continuous.DataToDisplay.Count);
             }
         }
     }
