@@ -88,6 +88,7 @@ namespace FileViewer.Presenters
             // Adding a filter closes the form, whereas plotting leaves it open for further edits.
             AddCustomFilter?.Invoke( this, e );
             UnsubscribeToViewEvents();
+            FilterParameterForm.Close();
             FilterParameterForm.Dispose();
         }
 

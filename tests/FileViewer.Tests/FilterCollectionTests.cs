@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using FileViewer.Filters;
 using FileViewer.Models;
+using FileViewer.Views;
+using FileViewer.Views.SettingsForms;
 using Xunit;
 
 namespace FileViewer.Tests
@@ -72,6 +74,37 @@ namespace FileViewer.Tests
             var bessel = Assert.IsType<Bessel1>(imported.FiltersAvailable.Single(f => f.FilterName == "Bessel"));
             Assert.Equal(150, bessel.Bandwidth);
             Assert.Equal(FilterPassType.BandPass, bessel.FilterPassType);
+        }
+
+        private static Control Named(Control parent, string name) => Controls(parent).Single(c => c.Name == name);
+
+        [Fact]
+        public void CustomFilterCreatedInTheSelectionIsChosenAndHandsTheFormsBack()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                ((ToolStripMenuItem)typeof(MainForm).GetField("selectFiltersToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(form)).PerformClick();
+                var selection = Application.OpenForms.OfType<MultipleFilterSelection>().Single();
+                var firstLayer = (ComboBox)Named(selection, "cbox_FilterSelection0");
+                AnswerNextDialog(dialog =>
+                {
+                    Named(dialog, "txt_FilterName").Text = "lp1";
+                    ((ComboBox)Named(dialog, "cBox_FilterType")).SelectedItem = "Butterworth";
+                    ((ComboBox)Named(dialog, "cBox_FilterPassType")).SelectedItem = "Lowpass";
+                    ((ComboBox)Named(dialog, "cBox_Order")).SelectedItem = "4";
+                    Named(dialog, "txt_CutoffFrequency").Text = "1000";
+                    ((Button)Named(dialog, "btn_CreateFilter")).PerformClick();
+                });
+
+                firstLayer.SelectedItem = "Custom";
+
+                Assert.Equal("lp1", firstLayer.SelectedItem);
+                Assert.True(selection.Enabled);
+                Assert.True(form.Enabled);
+                selection.Close();
+            }
         }
     }
 }

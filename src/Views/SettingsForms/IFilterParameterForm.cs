@@ -10,6 +10,7 @@ namespace FileViewer.Views.SettingsForms
         event EventHandler CleanupOnFormClosing;
 
         DialogResult ShowDialog();
+        void Close();
         void Dispose();
     }
 }
