@@ -15,7 +15,7 @@ namespace FileViewer
         public ScrollMouseEventArgs(int viewWidth, int viewLocationX, MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta)
         {
             var percent = viewWidth > 0 ? (float)(x - viewLocationX) / viewWidth : 0;
-            LocationAsPercent = percent < 0 ? 0 : (percent > 1 ? 1 : percent);
+            LocationAsPercent = (float)StaticMethods.Clamp(percent, 0, 1);
         }
     }
 }

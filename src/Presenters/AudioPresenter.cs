@@ -99,7 +99,6 @@ namespace FileViewer.Presenters
         /// </summary>
         private void SubscribeToViewEvents()
         {
-
             ViewerClass.MouseWheel += new MouseEventHandler(AudioViewer_MouseScrollEvent);
             ViewerClass.CustomZoom += new ClickDragMouseEventHandler(AudioViewer_CustomZoom);
         }

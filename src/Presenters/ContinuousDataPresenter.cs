@@ -88,7 +88,6 @@ namespace FileViewer.Presenters
 
         private void SubscribeToViewEvents()
         {
-
             ( ( Control ) ViewerClass ).MouseWheel += ViewerClass_MouseWheel;
             ViewerClass.CustomZoom += ContinuousViewer_CustomZoom;
             VScrollableView.VerticalScrollChanged += VScrollableView_VerticalScrollChanged;

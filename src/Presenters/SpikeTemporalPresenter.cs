@@ -119,8 +119,8 @@ namespace FileViewer.Presenters {
         #region View events
 
         /// <summary>
-        /// Calls the base subscriptions explicitly because this method hides, not overrides, the
-        /// base one; the base constructor has already called the base version once.
+        /// Subscribes only this presenter's events: the method hides, not overrides, the base one,
+        /// and the base constructor has already made the base subscriptions.
         /// </summary>
         void SubscribeToViewEvents () {
             ViewerClass.MouseWheel += ViewerClass_MouseWheel;

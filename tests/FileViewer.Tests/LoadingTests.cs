@@ -17,8 +17,10 @@ namespace FileViewer.Tests
         /// <summary>
         /// Opens MainForm on the files and returns the MainProcessor it joined to its events.
         /// </summary>
-        internal static MainProcessor Open(MainForm form) =>
-            (MainProcessor)((Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Target;
+        internal static MainProcessor Open(MainForm form) => (MainProcessor)LoadFiles(form).Target;
+
+        private static Delegate LoadFiles(MainForm form) =>
+            (Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         internal static T Get<T>(object owner, string property)
         {
@@ -114,8 +116,7 @@ namespace FileViewer.Tests
                 caption = dialog.Text;
                 dialog.Close();
             });
-            ((Delegate)typeof(MainForm).GetField("LoadFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form))
-                .DynamicInvoke(form, new LoadFileEventArgs(files));
+            LoadFiles(form).DynamicInvoke(form, new LoadFileEventArgs(files));
             return caption;
         }
 
