@@ -374,8 +374,8 @@ namespace FileViewer.Models
             NumberOfPrespikePoints = preSpikePoints;
             NumberOfPostspikePoints = postSpikePoints;
             HysteresisWidthAsDecimal = hysteresisWidthAsDecimal;
-            // Hysteresis scales with the threshold at the time of the call, so UpdateThreshold
-            // must run first. Example: 0.5 * 50e-6 V gives 25e-6 V.
+            // Hysteresis scales with the threshold, and UpdateThreshold scales it again. Example:
+            // 0.5 * 50e-6 V gives 25e-6 V.
             HysteresisValueInVolts = hysteresisWidthAsDecimal * ThresholdInV;
         }
 
@@ -388,6 +388,7 @@ namespace FileViewer.Models
         {
             // Example: 50 uV becomes 5e-5 V.
             ThresholdInV = thresholdInUv * 0.000001;
+            HysteresisValueInVolts = HysteresisWidthAsDecimal * ThresholdInV;
         }
 
 

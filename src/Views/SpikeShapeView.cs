@@ -305,8 +305,8 @@ namespace FileViewer.Views
                 return;
 
             int channel = ListOfChannelsInView[pboxIndex];
-            // Colors are indexed by position in ChannelList, not by channel number.
-            int num_chan = ChannelList.IndexOf(channel);
+            // Colors are indexed by channel number, as in the continuous and raster views.
+            int num_chan = channel;
             g.DrawString($"{channel}", Control.DefaultFont, Brushes.White, new PointF(0, 0));
 
             if (PointsToPlot == null) return;

@@ -13,7 +13,7 @@ using static FileViewer.Tests.LoadingTests;
 namespace FileViewer.Tests
 {
     /// <summary>
-    /// Zoom, restore view and motion-sensor ranges on a new-format recording, as MainProcessor joins them.
+    /// Zoom, restore view, spike views and motion-sensor ranges on a new-format recording, as MainProcessor joins them.
     /// </summary>
     public class ViewJobTests
     {
@@ -56,6 +56,44 @@ namespace FileViewer.Tests
                 Raise(form, "RestoreView", form, EventArgs.Empty);
 
                 Assert.Equal(DockState.DockBottom, thermistor.DockState);
+            }
+        }
+
+        [Fact]
+        public void ThresholdTurnedNegativeFindsEveryDownwardCrossing()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                var processor = Open(form);
+                var controller = Get<IControllerModel>(processor, "ControllerModel");
+                // Channel 0 is a 100 Hz sine of 97.5 uV: one downward crossing of -50 uV each 10 ms.
+                controller.Threshold = -50;
+
+                var spikes = Get<SpikeModel>(processor, "SpikeModel").NeuralSpikes[0];
+                Assert.InRange(spikes.Count, controller.TimeSpan * 100 - 2, controller.TimeSpan * 100);
+            }
+        }
+
+        [Fact]
+        public void SpikeShapesKeepTheColourOfTheirChannel()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                var processor = Open(form);
+                Get<IControllerModel>(processor, "ControllerModel").Threshold = 100;
+                var selection = Get<IChannelSelectionModel>(processor, "ChannelSelectionModel");
+                selection.ColorList[1] = Color.Red;
+                selection.ListOfChannelsToDisplay = new System.Collections.Generic.List<int> { 1, 3, 5 };
+                selection.NumberOfChannelsToDisplayInView = 2;
+
+                var view = form.Controls.OfType<DockPanel>().Single().Contents.OfType<SpikeShapeView>().Single();
+                var cell = Get<PictureBox[]>(view, "PictureBoxes")[0];
+                using (var bitmap = new Bitmap(cell.Width, cell.Height))
+                {
+                    cell.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    Assert.Contains(Enumerable.Range(0, bitmap.Width).Select(x => bitmap.GetPixel(x, bitmap.Height / 2).ToArgb()), argb => argb == Color.Red.ToArgb());
+                }
             }
         }
 
