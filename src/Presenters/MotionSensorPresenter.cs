@@ -82,12 +82,13 @@ namespace FileViewer.Presenters
         }
 
         /// <summary>
-        /// New accelerometer or gyroscope ranges are handed to the viewer.
+        /// New accelerometer or gyroscope ranges are handed to the viewer, and the range options
+        /// are filled again from them at full scale.
         /// </summary>
         private void MotionSensorModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             UpdateRangeValues(MotionSensorModel.AccelerometerRange, MotionSensorModel.GyroscopeRange);
-            UpdateDataInView();
+            InitializeMotionSensorRanges();
         }
 
         /// <summary>

@@ -98,20 +98,30 @@ namespace FileViewer.Tests
         }
 
         [Fact]
-        public void NewMotionSensorRangesReachTheViewer()
+        public void NewMotionSensorRangesRefillTheRangeOptionsAndRedrawAtFullScale()
         {
             using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
             {
+                form.Show();
                 var processor = Open(form);
+                var controllerView = Get<ControllerView>(Get<ControllerPresenter>(processor, "ControllerPresenter"), "ControllerView");
+                controllerView.AccelerometerScaleIndex = 4;
                 var model = Get<MotionSensorModel>(processor, "MotionSensorModel");
                 var viewer = Get<ViewerClass>(Get<MotionSensorPresenter>(processor, "MotionSensorPresenter"), "ViewerClass");
 
                 model.AccelerometerRange = 78.48f;
                 model.GyroscopeRange = 1000f;
 
+                Assert.Equal("78.5", Get<ComboBox>(controllerView, "cbox_AccelerometerRange").SelectedItem);
+                Assert.Equal("1000", Get<ComboBox>(controllerView, "cbox_GyroscopeRange").SelectedItem);
                 var plots = Get<Array>(viewer, "MotionSensorDataSingleTypeArray");
-                Assert.Equal(78.48f, Get<float>(plots.GetValue(0), "MaximumValue"));
+                var accelerometer = plots.GetValue(0);
+                Assert.Equal(78.48f, Get<float>(accelerometer, "MaximumValue"));
                 Assert.Equal(1000f, Get<float>(plots.GetValue(1), "MaximumValue"));
+                // The accelerometer's x axis is 1000 counts of 32768: that fraction of the half height at full scale.
+                float height = Get<PictureBox>(accelerometer, "MainViewType").Height;
+                float y = Get<System.Collections.Generic.List<PointF[]>>(accelerometer, "DataToPlot")[0][10].Y;
+                Assert.Equal(1000 / 32768f, 1 - 2 * y / height, 2);
             }
         }
 
