@@ -305,17 +305,16 @@ namespace FileViewer.Views
                 return;
 
             int channel = ListOfChannelsInView[pboxIndex];
-            // Colors are indexed by channel number, as in the continuous and raster views.
-            int num_chan = channel;
             g.DrawString($"{channel}", Control.DefaultFont, Brushes.White, new PointF(0, 0));
 
             if (PointsToPlot == null) return;
 
             //draw the graph lines
-            if(ColorList.Length < num_chan)
+            if(ColorList.Length < channel)
                 return;
 
-            using (Pen pen = new Pen(ColorList[num_chan]))
+            // Colors are indexed by channel number, as in the continuous and raster views.
+            using (Pen pen = new Pen(ColorList[channel]))
             {
                 // At most MaxSpikesPerChannelToPlot waveforms are drawn per cell to bound paint
                 // time.

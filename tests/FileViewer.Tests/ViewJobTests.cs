@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -84,7 +85,7 @@ namespace FileViewer.Tests
                 Get<IControllerModel>(processor, "ControllerModel").Threshold = 100;
                 var selection = Get<IChannelSelectionModel>(processor, "ChannelSelectionModel");
                 selection.ColorList[1] = Color.Red;
-                selection.ListOfChannelsToDisplay = new System.Collections.Generic.List<int> { 1, 3, 5 };
+                selection.ListOfChannelsToDisplay = new List<int> { 1, 3, 5 };
                 selection.NumberOfChannelsToDisplayInView = 2;
 
                 var view = form.Controls.OfType<DockPanel>().Single().Contents.OfType<SpikeShapeView>().Single();
@@ -120,7 +121,7 @@ namespace FileViewer.Tests
                 Assert.Equal(1000f, Get<float>(plots.GetValue(1), "MaximumValue"));
                 // The accelerometer's x axis is 1000 counts of 32768: that fraction of the half height at full scale.
                 float height = Get<PictureBox>(accelerometer, "MainViewType").Height;
-                float y = Get<System.Collections.Generic.List<PointF[]>>(accelerometer, "DataToPlot")[0][10].Y;
+                float y = Get<List<PointF[]>>(accelerometer, "DataToPlot")[0][10].Y;
                 Assert.Equal(1000 / 32768f, 1 - 2 * y / height, 2);
             }
         }
