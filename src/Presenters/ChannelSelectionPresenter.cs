@@ -66,9 +66,9 @@ namespace FileViewer.Presenters
         private void ChannelSelectionView_ApplyChannelSelection(object sender, EventArgs e)
         {
             // The colours, the channel list and the channels-per-view count are copied together
-            // when the user applies the form.
+            // when the user applies the form; the list is a copy, since the form edits its own.
             ChannelSelectionModel.ColorList = ChannelSelectionView.ColorList;
-            ChannelSelectionModel.ListOfChannelsToDisplay = ChannelSelectionView.ListOfChannelsToDisplay;
+            ChannelSelectionModel.ListOfChannelsToDisplay = ChannelSelectionView.ListOfChannelsToDisplay.ToList();
             ChannelSelectionModel.NumberOfChannelsToDisplayInView = ChannelSelectionView.NumberOfChannelsInView;
         }
 

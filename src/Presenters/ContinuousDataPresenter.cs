@@ -291,6 +291,8 @@ namespace FileViewer.Presenters
         /// </summary>
         private void ChannelSelectionModel_PropertyChanged( object sender, EventArgs e )
         {
+            // A new choice starts every view from the top, while they still hold the old one.
+            VScrollableView.UpdateVScrollBar( 0 );
             VScrollableView.ColorList = ChannelSelectionModel.ColorList;
             VScrollableView.ChannelList = ChannelSelectionModel.ListOfChannelsToDisplay;
             VScrollableView.NumberOfChannelsInView = ChannelSelectionModel.NumberOfChannelsToDisplayInView;

@@ -146,13 +146,12 @@ namespace FileViewer.Presenters
             SpikeShapeView.ColorList = ChannelSelectionModel.ColorList;
             SpikeShapeView.ChannelList = ChannelSelectionModel.ListOfChannelsToDisplay;
             SpikeShapeView.NumberOfChannelsInView = ChannelSelectionModel.NumberOfChannelsToDisplayInView;
+            // Runs after the lists are set and before the clamp below reads the new channel count.
+            SpikeShapeView.SetVScrollBar();
             // The start index is clamped so a full page of channels fits after the current scroll
             // position.
             SpikeShapeView.ListOfChannelsInView = ChannelSelectionModel.ListOfChannelsToDisplay.GetRange(Math.Min(SpikeShapeView.VScrollBar.Value,SpikeShapeView.VScrollBar.Maximum - SpikeShapeView.NumberOfChannelsInView + 1),
                 ChannelSelectionModel.NumberOfChannelsToDisplayInView);
-
-            // Runs after the lists are set, so the scroll bar reflects the new channel count.
-            SpikeShapeView.SetVScrollBar();
 
             SpikeShapeView.UpdateDataInView(neuralSpikes: SpikeModel.NeuralSpikes, maxVoltageRange: ControllerModel.VoltageRange * 1E-6f, 
                 thresholdInVoltage: SpikeModel.ThresholdInV);

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using FileViewer.Models;
 using FileViewer.Presenters;
 using FileViewer.Views;
+using FileViewer.Views.SettingsForms;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 using static FileViewer.Tests.LoadingTests;
@@ -95,6 +96,38 @@ namespace FileViewer.Tests
                     cell.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
                     Assert.Contains(Enumerable.Range(0, bitmap.Width).Select(x => bitmap.GetPixel(x, bitmap.Height / 2).ToArgb()), argb => argb == Color.Red.ToArgb());
                 }
+            }
+        }
+
+        [Fact]
+        public void ChannelChoicesThatGrowOrFollowAScrollShowTheirFirstChannelsInEveryView()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                var processor = Open(form);
+                Raise(form, "ChooseChannelsToDisplay", form, EventArgs.Empty);
+                var chooser = Get<Form>(Get<ChannelSelectionPresenter>(processor, "ChannelSelectionPresenter"), "ChannelSelectionView");
+                var views = new[] { "ContinuousDataPresenter", "SpikeTemporalPresenter" }.Select(name => Get<IVerticalScrollable>(Get<object>(processor, name), "VScrollableView")).ToList();
+                var shapes = form.Controls.OfType<DockPanel>().Single().Contents.OfType<SpikeShapeView>().Single();
+                void Click(string button) => chooser.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                void Apply(int inView, params int[] channels)
+                {
+                    Click("Select none");
+                    foreach (var box in chooser.Controls.OfType<CheckBoxChannel>())
+                        box.Checked = channels.Contains(box.chanId);
+                    chooser.Controls.Find("numChannelsText", true)[0].Text = inView.ToString();
+                    Click("Apply");
+                    Assert.All(views.Select(view => view.ListOfChannelsInView).Append(shapes.ListOfChannelsInView), shown => Assert.Equal(channels.Take(inView), shown));
+                }
+
+                Apply(2, 0, 1, 2, 3, 4, 5, 6, 7);
+                views[0].VScrollBar.Value = 6;
+                Apply(2, 1, 3, 5);
+                Apply(8, 0, 1, 2, 3, 4, 5, 6, 7);
+                // The form's own edits reach the views only through Apply.
+                Click("Select none");
+                Assert.Equal(8, Get<IChannelSelectionModel>(processor, "ChannelSelectionModel").ListOfChannelsToDisplay.Count);
             }
         }
 
