@@ -146,16 +146,15 @@ namespace FileViewer.DataProcessors
                 return byteData;
             }
 
-            // The output holds 2 bytes per frame; a trailing partial frame would make the loop
-            // write past the end of it.
-            byte[] returnBytes = new byte[byteData.Length / totalNumberOfChannels];
+            // The output holds 2 bytes per whole frame; a trailing partial frame is dropped.
+            byte[] returnBytes = new byte[byteData.Length / (totalNumberOfChannels * 2) * 2];
             // Channels are interleaved 16-bit samples, so channel c of each frame is at byte c*2;
             // for 4 channels channel 1 is at bytes 2, 10, 18 and so on.
             int channelStart = channelToExtract * 2;
             int position = 0;
 
             // Get chan1 starting at pos 0 to chan1 starting at pos 6
-            while (channelStart < byteData.Length)
+            while (position < returnBytes.Length)
             {
                 returnBytes[position] = byteData[channelStart];
                 returnBytes[position + 1] = byteData[channelStart + 1];

@@ -35,7 +35,7 @@ namespace FileViewer.DataProcessors
         {
             // Converts the view start to a sample index, e.g. 2 s, 500 ms data start, 0 offset,
             // 100 Hz, 3 axes: 1500 × 0.1 × 3 = 450.
-            return ( int ) ( ( int ) System.Math.Round(( startTimeInS * 1000 - startTimeOfDataInMs) + msNeuralOffset) * ( sampleRate / 1000 ) * numberOfAxes);
+            return ( int ) ( ( int ) System.Math.Round(( startTimeInS * 1000 - startTimeOfDataInMs) + msNeuralOffset) * ( sampleRate / 1000 ) ) * numberOfAxes;
         }
 
 
@@ -67,26 +67,24 @@ namespace FileViewer.DataProcessors
 
 
 
-            // A view starting before the data is padded at the front with zeros, and that padding
-            // is subtracted from the trailing null count.
+            // A view starting before the data is padded at the front with zeros; the trailing
+            // null count stays the part of the view after the data.
             if ( startVal < 0 )
             {
                 accelerometerDataList.AddRange( new short[Math.Abs( startVal )] );
-                nullPoints = nullPoints + startVal;
-                nullPoints = Math.Max( 0, nullPoints );
                 startVal = 0;
             }
 
 
             if ( startVal >= allData.Length )
             {
+                nullPoints = viewDataLength;
                 accelerometerDataList.AddRange( new short[nullPoints] );
             }
             else
             {
-                // At least two samples are requested; SubArray is asked for this many even near
-                // the end of the data.
-                int dataLength = Math.Max( nullThreshHold, viewDataLength - nullPoints - accelerometerDataList.Count );
+                // At least two samples are requested where the data holds them.
+                int dataLength = Math.Min( allData.Length - startVal, Math.Max( nullThreshHold, viewDataLength - nullPoints - accelerometerDataList.Count ) );
                 accelerometerDataList.AddRange( allData.SubArray( startVal, dataLength ).ToList() );
                 accelerometerDataList.AddRange( new short[nullPoints] );
             }

@@ -104,12 +104,13 @@ namespace FileViewer.DataProcessors
                 Buffer.BlockCopy( data, 0, sixtenDataSeries, 0, data.Length );
 
                 
-                ushort startTimeInMs = System.BitConverter.ToUInt16(data, 2 );
+                ushort startTimeInMs = data.Length >= 4 ? System.BitConverter.ToUInt16(data, 2 ) : ( ushort ) 0;
 
                 if ( datBlockLength == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Missing thermistor data");
-                    
+                    // The block has no row, so its timestamp goes too and the lists stay in step.
+                    timestamps.RemoveAt( timestamps.Count - 1 );
                 }
 
 
@@ -185,15 +186,15 @@ namespace FileViewer.DataProcessors
 
                 ts = new ThermistorStructure( yValues, xStamps, thermistorSamplingFrequency_Hz, nullPoints, thermistorFirstValues );
             }
-            else if ( viewEndInMs > timestamps.Max() )
+            else if ( viewEndInMs >= timestamps.Max() )
             {
                 // Null points count the part of the view after the last sample; e.g. 2 s of
                 // uncovered view at 250 Hz gives 500.
                 nullPoints = ( int ) Math.Ceiling( ( ( ( viewStartInMs + ( timeSpanInS * 1000 ) ) - timestamps.Max() ) / 1000 * thermistorSamplingFrequency_Hz ) );
 
-                // Uses a strict comparison here but an inclusive one in the fully covered branch,
-                // so a sample exactly at the view start is dropped in this branch.
-                int viewStartIndex = timestamps.FindIndex( x => x > viewStartInMs );
+                // Inclusive, as in the fully covered branch, so a sample exactly at the view start
+                // is kept.
+                int viewStartIndex = timestamps.FindIndex( x => x >= viewStartInMs );
 
                 List<List<ushort>> yValues = new List<List<ushort>>( NewFileFormat.Thermistor.NumberOfSensors);
 
@@ -236,9 +237,8 @@ namespace FileViewer.DataProcessors
                     adjViewStartIdx = viewStartIndex - 1;
                 }
 
-                // Returns -1 when no sample lies past the view end, which makes the length
-                // negative; the enclosing branch only runs when the view end is within the
-                // recorded range.
+                // The enclosing branch only runs when a sample lies past the view end, so this
+                // finds one.
                 int viewEndIdx = timestamps.FindIndex( x => x > ( viewStartInMs + ( timeSpanInS * 1000 ) ) );
 
                 for ( int i = 0; i < NewFileFormat.Thermistor.NumberOfSensors; i++ )
@@ -307,8 +307,8 @@ namespace FileViewer.DataProcessors
 
             AltimeterStructure altimeterStruct = new AltimeterStructure();
 
-            // if youre left of the data in view
-            if ( viewStartInMs > timestamps.Max() )
+            // if youre left of the data in view, or no block holds a value
+            if ( timestamps.Count == 0 || viewStartInMs > timestamps.Max() )
             {
                 nullPoints = numberOfPoints;
                 List<uint> xStamps = new List<uint>(nullPoints);
@@ -327,11 +327,11 @@ namespace FileViewer.DataProcessors
 
                 altimeterStruct = new AltimeterStructure( yValues, xStamps, altimeterSamplingFrequency_Hz, nullPoints,averageData );
             }
-            else if ( viewEndInMs > timestamps.Max() )
+            else if ( viewEndInMs >= timestamps.Max() )
             {
                 nullPoints = ( int ) Math.Ceiling( ( ( ( viewStartInMs + ( timeSpanInS * 1000 ) ) - timestamps.Max() ) / 1000 * altimeterSamplingFrequency_Hz ) );
 
-                int viewStartIndex = timestamps.FindIndex( x => x > viewStartInMs );
+                int viewStartIndex = timestamps.FindIndex( x => x >= viewStartInMs );
 
                 List<uint?> yValues = new List<uint?>(numberOfPoints);
                List<uint> xStamps = new List<uint>(numberOfPoints);

@@ -83,13 +83,12 @@ namespace FileViewer.FileParser
         /// </summary>
         internal static decimal? GetValueFromEventFileOldFormat(int fileStartIndex, EventType eventType, OldFormatParameterType parameterType)
         {
-            // A file start index of 0 or -1 makes this -1, and the first GetIndexedRecord call
-            // then gets a negative index.
+            // A file start index of 0 or -1 makes this -1, and no record is read.
             int eventNum = fileStartIndex - 1;
 
             decimal? returnedValue = null;
 
-            do
+            while (returnedValue == null && eventNum >= 0)
             {
                 var eventRecord = GetIndexedRecord(eventNum);
 
@@ -105,10 +104,9 @@ namespace FileViewer.FileParser
                             // gives 32000.5; a detail that holds the name but no number throws.
                             var match = Regex.Match(details[i], @"-?[0-9]*\.?[0-9]+");
 
-                            // decimal.Parse uses the current culture, while the resolution is
-                            // parsed with the invariant culture.
+                            // Parsed with the invariant culture, as the resolution is.
                             if (match.Success)
-                                returnedValue = decimal.Parse(match.Value);
+                                returnedValue = decimal.Parse(match.Value, CultureInfo.InvariantCulture);
                             else
                                 throw new EventLogParserException($"Failed to find value for parameter {parameterType.Value}");
                         }
@@ -120,7 +118,7 @@ namespace FileViewer.FileParser
 
                 eventNum--;  // Searching for most recent value of requested parameter
 
-            } while (returnedValue == null && eventNum >= 0);
+            }
 
             return returnedValue;
         }
@@ -135,7 +133,7 @@ namespace FileViewer.FileParser
 
             float? resolution = null;
 
-            do
+            while (resolution == null && eventNum >= 0)
             {
                 var eventRecord = GetIndexedRecord(eventNum);
 
@@ -162,7 +160,7 @@ namespace FileViewer.FileParser
 
                 eventNum--;
 
-            } while (resolution == null && eventNum >= 0);
+            }
 
             return resolution;
         }
@@ -177,7 +175,7 @@ namespace FileViewer.FileParser
 
             bool? returnedValue = null;
 
-            do
+            while (returnedValue == null && eventNum >= 0)
             {
                 string[] eventRecord = GetIndexedRecord(eventNum);
 
@@ -202,7 +200,7 @@ namespace FileViewer.FileParser
 
                 eventNum--;  // searching for latest value of "Voltage range = x +/- ?VDC, AdcBits = ..."
 
-            } while (returnedValue == null && eventNum >= 0);
+            }
 
             return returnedValue;
         }
@@ -217,7 +215,7 @@ namespace FileViewer.FileParser
 
             LoggerType? returnedValue = null;
 
-            do
+            while (returnedValue == null && eventNum >= 0)
             {
                 string[] eventRecord = GetIndexedRecord(eventNum);
 
@@ -229,14 +227,14 @@ namespace FileViewer.FileParser
                     {
                         if (details[i].IndexOf(OldFormatParameterType.LoggerType.Value) >= 0)
                         {
-                            return GetLoggerTypeFromString(details[i].Split('=')[1]);
+                            return GetLoggerTypeFromString(details[i].Split('=')[1].TrimStart(' '));
                         }
                     }
                 }
 
                 eventNum--;
 
-            } while (returnedValue == null && eventNum >= 0);
+            }
 
             return returnedValue;
         }
@@ -410,12 +408,12 @@ namespace FileViewer.FileParser
                 {
                     if (s.Contains(parameterType.Value))
                     {
-                        // The pattern also takes a comma as the decimal mark, so "1,5" matches,
-                        // but decimal.Parse then reads it by the current culture.
+                        // The pattern also takes a comma as the decimal mark, so "1,5" matches
+                        // and is read as 1.5 whatever the culture.
                         var match = Regex.Match(s, @"-?[0-9]*\.*\,?[0-9]+");
 
                         if (match.Success)
-                            returnedValue = decimal.Parse(match.Value);
+                            returnedValue = decimal.Parse(match.Value.Replace(',', '.'), CultureInfo.InvariantCulture);
 
                         else if (s.Contains("true"))
                             returnedValue = 1;
@@ -514,7 +512,7 @@ namespace FileViewer.FileParser
                     if (fileStartedForThisRecordingIdx == 0)
                         continue;
 
-                    GetIndexedRecord(fileStartedForThisRecordingIdx - 1);
+                    fileStartedDetails = GetIndexedRecord(fileStartedForThisRecordingIdx - 1)[(int)FieldNames.Details];
                 }
 
                 int tempEndFileIndex = GetFileIndexFromRecord(fileStartedDetails);

@@ -279,12 +279,11 @@ namespace FileViewer.FileParser
                 return fileIndex;
             }
 
-            // TryParse sets fileIndex to 0 on failure, so the value returned after the message is
-            // 0, not -1.
+            // An unparsable or negative index gives -1 after the message.
             if (!int.TryParse(indexAsString, out fileIndex) || fileIndex < 0)
             {
                 MessageBox.Show("No file index present in name. Choose another file.", "File read error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return fileIndex;
+                return -1;
             }
 
             return fileIndex;

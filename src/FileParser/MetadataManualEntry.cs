@@ -46,11 +46,18 @@ namespace FileViewer.FileParser
 
                 audioSigned = chk_audioSigned.Checked;
             }
+            else
+            {
+                numAudioBits = null;
+                audioSampleRate = null;
+                audioSigned = null;
+            }
             
-            // SelectedItem is set to the first entry in the constructor; if the user types text
-            // that is not in the list, SelectedItem can be null.
-            accelerometerRange = float.Parse(cbox_acclRange.SelectedItem.ToString());
-            gyroscopeRange = float.Parse(cbox_gyroRange.SelectedItem.ToString());
+            // The text is read, so a range the user types that is not in the list counts too.
+            if (!float.TryParse(cbox_acclRange.Text, out float accl)) { MessageBox.Show("Accelerometer range must be a number."); return; }
+            accelerometerRange = accl;
+            if (!float.TryParse(cbox_gyroRange.Text, out float gyro)) { MessageBox.Show("Gyroscope range must be a number."); return; }
+            gyroscopeRange = gyro;
 
             // Setting OK before closing lets a caller of ShowDialog tell a real submit from the
             // window being closed.

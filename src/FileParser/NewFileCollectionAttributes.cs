@@ -189,9 +189,8 @@ namespace FileViewer.FileParser
                     }
                     else
                     {
-                        // If the user cancels, all metadata stays null, and the later steps that
-                        // cast these values to int will throw.
-                        MessageBox.Show("Metadata unavailable. Try loading a different file");
+                        // If the user cancels, the load stops with this message.
+                        throw new EventLogParserException("Metadata unavailable. Try loading a different file");
                     }
                 }
             }
@@ -309,6 +308,8 @@ namespace FileViewer.FileParser
 
             float relativeStartTime = 0;
             NumberOfBytes = 0;
+            // Every branch reads the final file's size: the data preprocessor loads that many bytes.
+            FinalFileSizeBytes = (int)new FileInfo(DataFiles[DataFiles.Length - 1]).Length;
             if ((DataTypesPresent & DataTypes.Neural) != 0 || (DataTypesPresent & DataTypes.Audio) != 0)
             {
                 uint partitionSize;
@@ -334,12 +335,9 @@ namespace FileViewer.FileParser
                 // 6400-byte partition give 6,400,000 bytes.
                 int numBytesNeededPerFile = numberOfBytesPerFile / BlockSize * (int)partitionSize;
 
-                FinalFileSizeBytes = (int)new FileInfo(DataFiles[DataFiles.Length - 1]).Length;
-
                 float duration = (float)numBytesNeededPerFile / (nChannels * 2 * frequency) * 1000;
-                // The final file uses its whole length in bytes, including headers and other
-                // partitions, rather than only its partition bytes.
-                float durationFinalFile = (float)FinalFileSizeBytes / (nChannels * 2 * frequency) * 1000;
+                // The final file counts only the partition bytes of its whole blocks.
+                float durationFinalFile = (float)(FinalFileSizeBytes / BlockSize * (int)partitionSize) / (nChannels * 2 * frequency) * 1000;
 
 
                 for (int i = 0; i < DataFiles.Length; ++i)
@@ -358,7 +356,7 @@ namespace FileViewer.FileParser
             if ((DataTypesPresent & DataTypes.MotionSensor) != 0)
             {
                 uint partitionStart = (from i in PartitionInfoList where i.DataType == DataTypes.MotionSensor select i.PartitionStart).First();
-                uint numBytSkipBlockMetadata = 10;
+                uint numBytSkipBlockMetadata = 20;
                 int firstFileStartTimeBlocks = 0;
                 int blockSensFreq = 0;
                 for (int iFile = 0; iFile < DataFiles.Length; ++iFile)
@@ -366,8 +364,8 @@ namespace FileViewer.FileParser
                     using (var fileStream = new FileStream(DataFiles[iFile], FileMode.Open, FileAccess.Read))
                     using (var binaryReader = new BinaryReader(fileStream))
                     {
-                        // Skips 10 bytes of block metadata to reach the motion sensor timestamp in
-                        // the first block.
+                        // Skips 20 bytes of block metadata to reach the motion sensor timestamp in
+                        // the first block, where the data extractor reads it.
                         binaryReader.BaseStream.Seek(partitionStart + numBytSkipBlockMetadata, SeekOrigin.Begin);
                         int startingTimeStampBlocks = binaryReader.ReadInt32();
                         if (iFile == 0)
@@ -375,9 +373,9 @@ namespace FileViewer.FileParser
                             // The sensor timestamp is divided by 16, and each later file's start
                             // is measured from the first file's start.
                             firstFileStartTimeBlocks = startingTimeStampBlocks / 16;
-                            binaryReader.BaseStream.Seek(partitionStart + 6, SeekOrigin.Begin);
-                            // Reads the 16-bit field at offset 6 of the partition and divides it
-                            // by 3; the result is used below.
+                            binaryReader.BaseStream.Seek(partitionStart + 12, SeekOrigin.Begin);
+                            // Reads the accelerometer partition length (16-bit word 6, as the
+                            // data extractor does) and divides it by 3 axes: samples per block.
                             blockSensFreq = binaryReader.ReadInt16() / 3;
 
                             RelativeStartTimesOfFiles[0] = 0;
@@ -389,7 +387,7 @@ namespace FileViewer.FileParser
                         {
                             int maxIters, firstBlockStart, lastBlockEnd, startingTimeStampMs, relStartTimeFinalFile;
                             bool foundBlockLoc;
-                            maxIters = numberOfBytesPerFile / BlockSize;
+                            maxIters = (int)Math.Min(numberOfBytesPerFile, fileStream.Length) / BlockSize;
                             firstBlockStart = 0;
                             lastBlockEnd = maxIters;
                             int currPos = 0;
@@ -404,7 +402,7 @@ namespace FileViewer.FileParser
                                 if (binaryReader.ReadByte() == 0)
                                 {
                                     lastBlockEnd = currentBlockIndex;
-                                    int lowerBound = currentBlockIndex - Math.Abs(currentBlockIndex - currPos) / 2;
+                                    int lowerBound = currentBlockIndex - (Math.Abs(currentBlockIndex - currPos) + 1) / 2;
                                     currPos = currentBlockIndex;
                                     currentBlockIndex = lowerBound;
                                 }
@@ -412,7 +410,7 @@ namespace FileViewer.FileParser
                                 {
                                     //otherwise metadata found, update left boundary and jump toward right
                                     firstBlockStart = currentBlockIndex;
-                                    int upperBound = currentBlockIndex + Math.Abs(currentBlockIndex - currPos) / 2;
+                                    int upperBound = currentBlockIndex + (Math.Abs(currentBlockIndex - currPos) + 1) / 2;
                                     currPos = currentBlockIndex;
                                     currentBlockIndex = upperBound;
                                 }
@@ -425,9 +423,9 @@ namespace FileViewer.FileParser
                             startingTimeStampMs = binaryReader.ReadInt32();
                             relStartTimeFinalFile = startingTimeStampMs / 16 - firstFileStartTimeBlocks;
                             int sensorBlocksPerInterval = (int)Math.Round(blockSensFreq * AccelerometerSamplingFrequency / 1000.0F);
-                            // Each block left after the last written one adds a fixed sensor
-                            // interval, and the total is the length of the collection.
-                            relStartTimeFinalFile += (maxIters - firstBlockStart) * sensorBlocksPerInterval;
+                            // The last written block adds its own sensor interval, and the total
+                            // is the length of the collection.
+                            relStartTimeFinalFile += sensorBlocksPerInterval;
 
                             NumberOfMsInCollection = relStartTimeFinalFile;
 

@@ -154,9 +154,8 @@ namespace FileViewer.FileParser
         /// </summary>
         private void SetMetaDataByExtension(string extension)
         {
-            // The match is case-sensitive, so a lowercase extension such as "dt2" falls through to
-            // the default 16-channel settings.
-            switch (extension)
+            // The match ignores case, so a lowercase extension such as "dt2" gets its own settings.
+            switch (extension.ToUpperInvariant())
             {
                 case "DT2":
                     NumberOfChannels = NumberOfChannels ?? 32;

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using FileViewer.FileParser;
 using Xunit;
 
@@ -21,6 +23,34 @@ namespace FileViewer.Tests
             Assert.Equal(8m, EventLogParser.GetValueFromEventFileNewFormat(NewFormatParameterType.NumberOfChannels, first));
             Assert.Equal(62.5m, EventLogParser.GetValueFromEventFileNewFormat(NewFormatParameterType.AdcPeriod, first));
             Assert.True(EventLogParser.IsAudioSigned(first));
+        }
+
+        [Fact]
+        public void DecimalMarksAndSpacesAfterEqualsReadAsWrittenInAnyCulture()
+        {
+            var folder = Recordings.NewFolder();
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                var log = Recordings.WriteEventLog(Path.Combine(folder, "NEUR.NLE"),
+                    ("PC-generated comment", "Logger type = MOUSELOG-16;Number of channels = 8"),
+                    ("...Continued", "Accelerometer Range = 19.62"),
+                    ("File started", "File index 0"));
+                EventLogParser.LoadEventLogFiles(new[] { log });
+                int index = EventLogParser.FindThisFileStart(Path.Combine(folder, "NEUR0000.DAT"));
+                Assert.Equal(LoggerType.MouseLog16, EventLogParser.GetLoggerTypeFromEventLogFlatFormat(index));
+                Assert.Equal(19.62m, EventLogParser.GetValueFromEventFileOldFormat(index, EventType.ContinuationRecord, OldFormatParameterType.AccelerometerMax));
+
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+                Recordings.WriteNewFormatEventLog(folder, parameters: Recordings.NewFormatParameters.Replace("62.5", "62,5"));
+                EventLogParser.LoadEventLogFiles(new[] { Path.Combine(folder, "NEUR0000.DF1") });
+                Assert.Equal(62.5m, EventLogParser.GetValueFromEventFileNewFormat(NewFormatParameterType.AdcPeriod, EventLogParser.GetFirstFileEventIndex()));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

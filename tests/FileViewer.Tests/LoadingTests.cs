@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using FileViewer.FileParser;
 using FileViewer.Models;
 using FileViewer.Views;
@@ -90,6 +91,7 @@ namespace FileViewer.Tests
                 var processor = Open(form);
                 var collection = Get<FileCollectionAttributes>(processor, "FileCollection");
                 Assert.Equal(16000f, collection.SamplingFrequency);
+                Assert.Equal(2000f, collection.NumberOfMsInCollection, 1);
                 Assert.Equal(LoggerType.MS9, collection.ThisLoggerType);
                 Assert.Equal(DataTypes.Neural | DataTypes.Audio | DataTypes.MotionSensor | DataTypes.Multiple_Magnetometer | DataTypes.Altimeter | DataTypes.Thermistor | DataTypes.NoData,
                     collection.DataTypesPresent);
@@ -104,6 +106,66 @@ namespace FileViewer.Tests
                 Assert.Equal(37f, thermistor.DataToPlot[0][0], 3);
                 var magnetometers = Get<MultipleMagnetometerModel>(processor, "MultipleMagnetometerModel");
                 Assert.Equal(1200 * 0.01f / 1200, magnetometers.MultipleMagnetometerData[0][0][500], 4);
+            }
+        }
+
+        [Fact]
+        public void MotionOnlyRecordingLastsUntilItsLastWrittenBlock()
+        {
+            var files = Recordings.WriteNewFormat(Recordings.NewFolder(), motionOnly: true);
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                Assert.Equal(2000f, Get<FileCollectionAttributes>(processor, "FileCollection").NumberOfMsInCollection);
+                Assert.Equal(1000 / 32768f, Get<MotionSensorModel>(processor, "MotionSensorModel").AccelerometerData[0][500], 4);
+
+                // The last 50 blocks are left unwritten.
+                using (var file = File.OpenWrite(files[0]))
+                {
+                    file.Position = 150 * 4096;
+                    file.Write(new byte[50 * 4096], 0, 50 * 4096);
+                }
+                LoadFiles(form).DynamicInvoke(form, new LoadFileEventArgs(files));
+                Assert.Equal(1500f, Get<FileCollectionAttributes>(processor, "FileCollection").NumberOfMsInCollection);
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        [Fact]
+        public void MetadataEnteredByHandLoadsTheRecordingAndCancelStopsTheLoad()
+        {
+            var files = Recordings.WriteNewFormat(Recordings.NewFolder());
+            Recordings.WriteEventLog(files[1], ("PC-generated comment", "no parameters"));
+            FilterCollectionTests.AnswerNextDialog(dialog =>
+            {
+                foreach (var (box, text) in new[] { ("txt_num_channels", "8"), ("txt_samplePeriod", "62.5"), ("txt_adcResolution", "0.195"),
+                    ("txt_numNeuralBits", "16"), ("txt_AudioNumBits", "16"), ("txt_audioSampleRate", "16000"), ("cbox_acclRange", "3") })
+                    Find<Control>(dialog, box).Text = text;
+                Find<CheckBox>(dialog, "chk_audioPresent").Checked = true;
+                Find<CheckBox>(dialog, "chk_audioSigned").Checked = true;
+                Find<Button>(dialog, "btn_submit").PerformClick();
+            });
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var collection = Get<FileCollectionAttributes>(processor, "FileCollection");
+                Assert.Equal(16000f, collection.SamplingFrequency);
+                Assert.Equal(3 * 9.81f, collection.AccelerometerMax.Value, 3);
+                AssertAudioSwing(Get<AudioModel>(processor, "AudioModel").DataToPlot);
+
+                string caption = null;
+                FilterCollectionTests.AnswerNextDialog(dialog =>
+                {
+                    dialog.Close();
+                    FilterCollectionTests.AnswerNextDialog(box =>
+                    {
+                        caption = box.Text;
+                        box.Close();
+                    });
+                });
+                LoadFiles(form).DynamicInvoke(form, new LoadFileEventArgs(files));
+                Assert.Equal("EventLogParserException", caption);
             }
         }
 

@@ -105,9 +105,9 @@ namespace FileViewer.Tests
         /// <summary>
         /// New format: one data file of 200 blocks of 4096 bytes, 10 ms each, with neural (8
         /// channels, 16 kHz), audio, motion-sensor, altimeter, thermistor and multiple-magnetometer
-        /// partitions, and its event log.
+        /// partitions, and its event log. With motionOnly the header lists only the motion sensor.
         /// </summary>
-        public static string[] WriteNewFormat(string folder, int blocks = 200)
+        public static string[] WriteNewFormat(string folder, int blocks = 200, bool motionOnly = false)
         {
             const float rate = 16000;
             var data = Path.Combine(folder, "NEUR0000.DF1");
@@ -124,7 +124,7 @@ namespace FileViewer.Tests
                     // Partition type codes: log2 of the DataTypes flag.
                     foreach (var (type, start, size) in new[] { (1, 112, 2560), (2, 2672, 320), (3, 2992, 204), (5, 3196, 20), (6, 3216, 24), (4, 3240, 376), (0, 0, 0) })
                     {
-                        writer.Write(type);
+                        writer.Write(motionOnly && type != 3 ? 0 : type);
                         writer.Write(start);
                         writer.Write(size);
                     }

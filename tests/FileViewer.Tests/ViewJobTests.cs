@@ -30,18 +30,18 @@ namespace FileViewer.Tests
             {
                 var processor = Open(form);
                 var controller = Get<IControllerModel>(processor, "ControllerModel");
-                controller.UpdateMultipleProperties(0.4f, 2f);
+                controller.UpdateMultipleProperties(0.4f, 1.6f);
 
                 foreach (var presenter in new object[] { Get<ContinuousDataPresenter>(processor, "ContinuousDataPresenter"),
                     Get<AudioPresenter>(processor, "AudioPresenter"), Get<SpikeTemporalPresenter>(processor, "SpikeTemporalPresenter") })
                 {
                     var viewer = Get<ViewerClass>(presenter, "ViewerClass");
-                    controller.UpdateMultipleProperties(0.4f, 2f);
+                    controller.UpdateMultipleProperties(0.4f, 1.6f);
                     var drag = new ClickDragMouseEventArgs(new Rectangle(100, 0, 200, 50), new Size(400, 50), MouseButtons.Left, 1, 0, 0, 0);
                     Raise(viewer, "ClickDragMouse", viewer, drag);
 
-                    Assert.Equal(0.9f, controller.StartTime, 3);
-                    Assert.Equal(1f, controller.TimeSpan, 3);
+                    Assert.Equal(0.8f, controller.StartTime, 3);
+                    Assert.Equal(0.8f, controller.TimeSpan, 3);
                 }
             }
         }
