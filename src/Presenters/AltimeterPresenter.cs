@@ -43,6 +43,7 @@ namespace FileViewer.Presenters
 
         internal void Dispose()
         {
+            ControllerModel.OnUpdateAltimeterRange -= ControllerModel_OnUpdateAltimeterRange;
             base.Dispose();
         }
         

@@ -42,17 +42,18 @@ namespace FileViewer.Presenters
         }
 
         /// <summary>
-        /// The finalizer runs Dispose as well, so Dispose may run twice; the second run removes
-        /// handlers that are already gone and disposes resources again.
+        /// Runs only for a presenter that was never disposed, on the finalizer thread, so it
+        /// releases the player and touches no control; Dispose stops it from running.
         /// </summary>
         ~AudioPresenter()
         {
-            Dispose();
+            AudioPlayer?.DisposeResources();
         }
 
         internal override void Dispose()
         {
-            
+            GC.SuppressFinalize(this);
+
             // Playback is stopped before the handler is removed and the resources are released.
             if (AudioPlayer.IsPlaying)
             {
@@ -133,6 +134,7 @@ namespace FileViewer.Presenters
             if (!audioCustomZoom.Plot(e, bd.StartTime, bd.TimeSpan, AudioModel.Frequency,
                     AudioModel.NumberOfNullPoints, new List<float[]>() { AudioModel.DataToPlot }, new List<int>() { 0 }, 1))
             {
+                audioCustomZoom.Dispose();
                 ViewerClass.DrawRectangle = false;
                 ViewerClass.MainView.Refresh();
                 return;

@@ -178,6 +178,7 @@ namespace FileViewer.Presenters
             {
                 // When Plot returns false no dialog is shown, but the drag rectangle still has to
                 // be cleared and repainted.
+                customZoom.Dispose();
                 ViewerClass.DrawRectangle = false;
                 ViewerClass.MainView.Refresh();
 

@@ -114,8 +114,7 @@ namespace FileViewer.Presenters
         /// </summary>
         private void SubscribeToViewEvents()
         {
-            base.SubscribeToViewEvents();
-            // CustomZoom is subscribed here, but UnsubscribeToViewEvents does not remove it.
+            // The base constructor has made the base view subscriptions.
             ViewerClass.MouseWheel += MotionSensorViewer_ScrollEvent;
             ViewerClass.CustomZoom += ViewerClass_CustomZoom;
             ViewerClass.ClickDragMouse += ViewerClass_ClickDragMouse;
@@ -157,6 +156,7 @@ namespace FileViewer.Presenters
             // drawn on the viewer.
             if (!Success)
             {
+                customZoom.Dispose();
                 ViewerClass.DrawRectangle = false;
                 ViewerClass.Refresh();
                 return;
@@ -181,6 +181,7 @@ namespace FileViewer.Presenters
         {
             base.UnsubscribeToViewEvents();
             ViewerClass.MouseWheel -= MotionSensorViewer_ScrollEvent;
+            ViewerClass.CustomZoom -= ViewerClass_CustomZoom;
             ViewerClass.ClickDragMouse -= ViewerClass_ClickDragMouse;
         }
 

@@ -16,7 +16,6 @@ namespace FileViewer.Presenters
         private IMultipleMagnetometerModel MultipleMagnetometerModel { get; set; }
         private IControllerModel ControllerModel => bd;
         public override event ScrollMouseEventHandler ZoomEvent;
-        public event ClickDragMouseEventHandler OnClickDragMouse;
         private IMultipleMagnetometerView MultipleMagnetometerView { get; set; }
         public delegate void MotionSensorEventHandler(object sender, MotionSensorEventArgs e);
         /// <summary>
@@ -30,8 +29,8 @@ namespace FileViewer.Presenters
         {
             this.MultipleMagnetometerModel = multipleMagnetometerModel;
             this.MultipleMagnetometerView = multipleMagnetometerView; 
+            // The base constructor has made the view subscriptions, click-drag included.
             SubscribeToModelEvents();
-            SubscribeToViewEvents();
         }
 
         /// <summary>

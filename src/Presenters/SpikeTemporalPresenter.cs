@@ -165,6 +165,7 @@ namespace FileViewer.Presenters {
             // is shown.
             customViewer.Plot (e, bd.StartTime, bd.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView);
             if (!customViewer.Plot (e, bd.StartTime, bd.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView)) {  //if no data to display/error
+                customViewer.Dispose();
                 ViewerClass.DrawRectangle = false;
                 ViewerClass.MainView.Refresh();
             }

@@ -29,8 +29,13 @@ namespace FileViewer.Presenters {
             ThermistorViewer = thermistorViewer;
 
             ControllerModel = controllerModel;
-            // Subscribed here only and not detached in this class.
+            // Detached again in Dispose.
             ControllerModel.OnUpdateThermistorRange += ControllerModel_OnUpdateThermistorRange;
+        }
+
+        internal override void Dispose () {
+            ControllerModel.OnUpdateThermistorRange -= ControllerModel_OnUpdateThermistorRange;
+            base.Dispose ();
         }
 
         #region Model events

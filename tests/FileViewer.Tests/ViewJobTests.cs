@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using FileViewer.Models;
 using FileViewer.Presenters;
 using FileViewer.Views;
+using FileViewer.ViewerTools;
 using FileViewer.Views.SettingsForms;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -33,7 +34,8 @@ namespace FileViewer.Tests
                 controller.UpdateMultipleProperties(0.4f, 1.6f);
 
                 foreach (var presenter in new object[] { Get<ContinuousDataPresenter>(processor, "ContinuousDataPresenter"),
-                    Get<AudioPresenter>(processor, "AudioPresenter"), Get<SpikeTemporalPresenter>(processor, "SpikeTemporalPresenter") })
+                    Get<AudioPresenter>(processor, "AudioPresenter"), Get<SpikeTemporalPresenter>(processor, "SpikeTemporalPresenter"),
+                    Get<MultipleMagnetometerPresenter>(processor, "MultipleMagnetometerPresenter") })
                 {
                     var viewer = Get<ViewerClass>(presenter, "ViewerClass");
                     controller.UpdateMultipleProperties(0.4f, 1.6f);
@@ -43,6 +45,31 @@ namespace FileViewer.Tests
                     Assert.Equal(0.8f, controller.StartTime, 3);
                     Assert.Equal(0.8f, controller.TimeSpan, 3);
                 }
+            }
+        }
+
+        private static string TopLabel(object presenter) => ((YAxisValues)Get<ViewerClass>(presenter, "ViewerClass").YAxis).yAxisTickLabels[0];
+
+        [Fact]
+        public void AltimeterAndThermistorRangesSetTheAxesOfTheLoadedViewsOnly()
+        {
+            var files = Recordings.WriteNewFormat(Recordings.NewFolder());
+            using (var form = new MainForm(files))
+            {
+                var processor = Open(form);
+                var controller = Get<ControllerModel>(processor, "ControllerModel");
+                for (int load = 0; load < 2; load++)
+                {
+                    controller.UpdateAltimeterRange(2);
+                    controller.UpdateThermistorRange(2);
+                    // The altimeter is centred on its average, 0 m; the thermistor tops its highest first value, 37 deg.
+                    Assert.Equal("2", TopLabel(Get<AltimeterPresenter>(processor, "AltimeterPresenter")));
+                    Assert.Equal("39", TopLabel(Get<ThermistorPresenter>(processor, "ThermistorPresenter")));
+                    Raise(form, "LoadFiles", form, new LoadFileEventArgs(files));
+                }
+                // Presenters of the first load are gone from the controller's range events.
+                foreach (var rangeEvent in new[] { "OnUpdateAltimeterRange", "OnUpdateThermistorRange" })
+                    Assert.Single(((Delegate)typeof(ControllerModel).GetField(rangeEvent, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller)).GetInvocationList());
             }
         }
 
