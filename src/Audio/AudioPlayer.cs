@@ -51,8 +51,10 @@ namespace FileViewer.Audio
             float adjFreq = frequency * PlaySpeed;
 
 
-            // The previous stream is released before a new one is built, but the previous player
-            // is replaced without disposal.
+            // The previous player is detached and released with its stream before new ones are
+            // built, so its playback task tells no one of its end.
+            UnsubscribeToSoundPlayerEvents();
+            ExtendedSoundPlayer?.Dispose();
             WMS?.Dispose();
             WMS = new WaveMemoryStream(audioDataAsBytes, (int)(adjFreq), numberOfBitsPerSample, numberOfChannels);
 
@@ -87,8 +89,9 @@ namespace FileViewer.Audio
             {
                 return;
             }
+            // Listeners are told here, once: the playback task is detached before it is cancelled.
+            UnsubscribeToSoundPlayerEvents();
             ExtendedSoundPlayer?.Stop();
-            // Listeners may be told twice, once here and once when the playback task ends.
             OnSoundFinished?.Invoke( this, new EventArgs() );
         }
 

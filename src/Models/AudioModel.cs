@@ -68,7 +68,7 @@ namespace FileViewer.Models
                 // With max found, the gain maps the loudest sample to full scale times
                 // magnification/10. For example, a peak of 3276 at magnification 10 gives a gain
                 // of about 10.
-                short max = (short)Math.Max(Math.Abs(convertedDataPoints.Max()), Math.Abs(convertedDataPoints.Min()));
+                int max = Math.Max(Math.Abs((int)convertedDataPoints.Max()), Math.Abs((int)convertedDataPoints.Min()));
                 if (max != 0)
                 {
                     amplifier = (decimal)short.MaxValue / max * ((decimal)magnification / 10);
@@ -120,7 +120,7 @@ namespace FileViewer.Models
         internal T[] ConvertBytesToDataPoints<T>(byte[] byteData)
         {
             T[] convertedDataPoints = new T[byteData.Length / sizeof(ushort)];
-            Buffer.BlockCopy(byteData, 0, convertedDataPoints, 0, byteData.Length);
+            Buffer.BlockCopy(byteData, 0, convertedDataPoints, 0, convertedDataPoints.Length * sizeof(ushort));
             return convertedDataPoints;
         }
 

@@ -184,7 +184,7 @@ namespace FileViewer.Models
             get { return altimeterRange; }
             set
             {
-                SetField(ref altimeterRange, value, "altimeterRange");
+                SetField(ref altimeterRange, value, "AltimeterRange");
             }
         }
 
@@ -198,7 +198,7 @@ namespace FileViewer.Models
             get { return thermistorRange; }
             set
             {
-                SetField(ref thermistorRange, value, "thermistorRange");
+                SetField(ref thermistorRange, value, "ThermistorRange");
             }
         }
 
@@ -518,8 +518,9 @@ namespace FileViewer.Models
             }
             else if (timeSpanValue > Math.Min(MaximumTimeSpan, FinalTimeInS))
             {
-                // The span may not exceed the maximum for the channel count or the file length.
-                return Math.Min(FinalTimeInS, MaximumTimeSpan);
+                // The span may not exceed the maximum for the channel count or the rest of the
+                // file after the start.
+                return Math.Min(FinalTimeInS - StartTime, MaximumTimeSpan);
             }
             else if (StartTime + timeSpanValue > FinalTimeInS)
             {

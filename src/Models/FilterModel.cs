@@ -564,7 +564,7 @@ namespace FileViewer.Models
                                         // the file.
                                         if (!bandwidthGood || tempBandwidth <= 0
                                             || (bandCenter - tempBandwidth / 2.0 < MinimumBandwidth)
-                                            || (bandCenter + tempBandwidth > MaximumPercentOfNyquist * (samplingFrequency / 2.0)))
+                                            || (bandCenter + tempBandwidth / 2.0 > MaximumPercentOfNyquist * (samplingFrequency / 2.0)))
                                         {
                                             InvalidFilterMessage(name, bandwidthString, "Bandwidth");
                                             isValidFilter = false;
@@ -647,6 +647,8 @@ namespace FileViewer.Models
                     }
                 }
             }
+
+            openFileDialog.Dispose();
         }
 
         private void InvalidFilterMessage(string filterName, string invalidValue, string invalidFeature)

@@ -158,7 +158,7 @@ namespace FileViewer.Models
 
                 var axisData = new float[dataLength / numberOfSensors];
                 var index = 0;
-                for (int i = axisIndex; i < dataLength; i += numberOfSensors)
+                for (int i = axisIndex; index < axisData.Length; i += numberOfSensors)
                 {
                     axisData[index] = motionSensorData[i];
                     index += 1;

@@ -351,12 +351,11 @@ namespace FileViewer.Models
         private void FilterModel_ApplyFilters(object sender, EventArgs e)
         {
 
-            // Refilters the current window with the new filters and redetects spikes before
-            // telling the views.
-            List<float[]> filteredData = FilterData(StartOfDataIndex);
-            // Passes the requested buffer size unclamped, unlike ProcessData and
-            // SetChannelSelection.
-            ExtractSpikes(filteredData, StartOfDataIndex, RequestedNumberOfFilterBufferPoints);
+            // Refilters the current window with the new filters, keeps it for later channel
+            // choices, and redetects spikes before telling the views.
+            FilteredData = FilterData(StartOfDataIndex);
+            // The buffer is clamped near the file start, as in ProcessData and SetChannelSelection.
+            ExtractSpikes(FilteredData, StartOfDataIndex, Math.Max(Math.Min(RequestedNumberOfFilterBufferPoints, StartOfDataIndex - NumberOfPrespikePoints), 0));
 
             OnUpdateFilteredData?.Invoke(sender, e);
         }
@@ -566,12 +565,13 @@ namespace FileViewer.Models
                 if (thresh > 0)
                 {
                     // A crossing already under way in the prespike region counts as ongoing, so it
-                    // does not register as a new spike at the first index.
-                    isInSpike = filteredData[chanId].SubArray(0, startIndex).Max() > thresh;
+                    // does not register as a new spike at the first index; with no prespike
+                    // region nothing is under way.
+                    isInSpike = filteredData[chanId].SubArray(0, startIndex).DefaultIfEmpty(0).Max() > thresh;
                 }
                 else
                 {
-                    isInSpike = filteredData[chanId].SubArray(0, startIndex).Min() < thresh;
+                    isInSpike = filteredData[chanId].SubArray(0, startIndex).DefaultIfEmpty(0).Min() < thresh;
                 }
                 while (dataIndex < endIndex)
                 {

@@ -104,6 +104,47 @@ namespace FileViewer.Tests
         }
 
         [Fact]
+        public void TimeSpansBelowTheMinimumOrPastTheEndAreCut()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                var controller = Get<IControllerModel>(Open(form), "ControllerModel");
+                controller.UpdateTimeSpan(0.001f);
+                Assert.Equal(0.003f, controller.TimeSpan, 4);
+
+                controller.UpdateTimeSpan(1f);
+                controller.UpdateStartTime(1f);
+                controller.UpdateTimeSpan(5f);
+                Assert.Equal(1f, controller.StartTime);
+                Assert.Equal(1f, controller.TimeSpan, 3);
+            }
+        }
+
+        [Fact]
+        public void SpikeFiltersKeepSpikesInPlaceAndReachLaterChannelChoices()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                var processor = Open(form);
+                Get<IControllerModel>(processor, "ControllerModel").Threshold = -50;
+                var spikes = Get<SpikeModel>(processor, "SpikeModel");
+                int firstOffset = spikes.NeuralSpikes[0][0].SpikeOffsetInPoints;
+                var unfiltered = Get<List<float[]>>(spikes, "FilteredData")[0];
+
+                Get<ToolStripMenuItem>(form, "selectFiltersToolStripMenuItem1").PerformClick();
+                var selection = Application.OpenForms.OfType<MultipleFilterSelection>().Single();
+                ((ComboBox)selection.Controls.Find("cbox_FilterSelection0", true)[0]).SelectedItem = "DefaultLowPass";
+                ((Button)selection.Controls.Find("btn_Apply", true)[0]).PerformClick();
+                selection.Dispose();
+                Assert.InRange(spikes.NeuralSpikes[0][0].SpikeOffsetInPoints, firstOffset - 16, firstOffset + 16);
+
+                Get<IChannelSelectionModel>(processor, "ChannelSelectionModel").NumberOfChannelsToDisplayInView = 4;
+                Assert.NotEqual(unfiltered, Get<List<float[]>>(spikes, "FilteredData")[0]);
+            }
+        }
+
+        [Fact]
         public void SpikeShapesKeepTheColourOfTheirChannel()
         {
             using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
