@@ -55,17 +55,18 @@ namespace FileViewer.ViewerTools
         public static void DrawYLabel(Graphics g, Brush labelBrush, string key,
             double xStartLocation, double yStartLocation, float fontSize)
         {
-            // The measured height uses the requested font size, while the string is drawn in the
-            // default font; centring therefore follows fontSize, not the drawn text.
-            SizeF labelSize = g.MeasureString(
-                    key,
-                    new Font(SystemFonts.DefaultFont.FontFamily, fontSize));
+            // The label is measured and drawn in the requested font size, so it is centred on
+            // its position.
+            using (Font font = new Font(SystemFonts.DefaultFont.FontFamily, fontSize))
+            {
+                SizeF labelSize = g.MeasureString(key, font);
 
-            PointF corner = new PointF(
-                (float)xStartLocation,
-                (float)yStartLocation - labelSize.Height / 2);
+                PointF corner = new PointF(
+                    (float)xStartLocation,
+                    (float)yStartLocation - labelSize.Height / 2);
 
-            g.DrawString(key, SystemFonts.DefaultFont, labelBrush, corner);
+                g.DrawString(key, font, labelBrush, corner);
+            }
         }
 
         /// <summary>
@@ -163,9 +164,9 @@ namespace FileViewer.ViewerTools
             }
 
             using (SolidBrush sb = new SolidBrush(Color.White))
+            using (Font font = new Font("Arial", 6.0f, FontStyle.Regular))
             {
                 string label = xAxisLabel;
-                Font font = new Font("Arial", 6.0f, FontStyle.Regular);
                 // The x unit label sits in the bottom right of the corner cell, below the
                 // diagonal.
                 g.DrawString(label, font, sb, new PointF(YAxisSize.Width - g.MeasureString(label, font).Width,
@@ -181,8 +182,8 @@ namespace FileViewer.ViewerTools
         internal static void DrawYUnitLabel(Graphics g, Size yAxisSize, int xAxisHeight, string yAxisLabel, int vScrollBarWidth = 0)
         {
             using (SolidBrush sb = new SolidBrush(Color.White))
+            using (Font font = new Font("Arial", 6.0f, FontStyle.Regular))
             {
-                Font font = new Font("Arial", 6.0f, FontStyle.Regular);
                 // The y unit label sits at the top left of the corner cell, shifted right by any
                 // scroll bar width.
                 g.DrawString(yAxisLabel, font, sb,

@@ -74,8 +74,8 @@ namespace FileViewer.Views
                 }
             }
             // Number of trailing null points that fall inside the selection; zero when the
-            // selection ends before them.
-            ZoomedNumberOfNullPoints = Math.Max(startIndex + NumberOfPointsInView - (dataToPlot[0].Length - numberOfNullPoints), 0);
+            // selection ends before them, and at most the points in view.
+            ZoomedNumberOfNullPoints = Math.Min(Math.Max(startIndex + NumberOfPointsInView - (dataToPlot[0].Length - numberOfNullPoints), 0), NumberOfPointsInView);
         }
         protected override void PrepareForPlotting()
         {

@@ -180,9 +180,9 @@ namespace FileViewer.Views
                     // channel keeps its colour while scrolling.
                     using (Pen p = new Pen(ColorList[neuralChan % ColorList.Length]))
                     { // make each LFP line and color and position based on the number
-                        // An empty point array is skipped because DrawLines needs at least two
-                        // points.
-                        if (PointsToPlot[j].Length == 0)
+                        // An array of fewer than two points is skipped because DrawLines needs at
+                        // least two points.
+                        if (PointsToPlot[j].Length < 2)
                         {
                             continue;
                         }

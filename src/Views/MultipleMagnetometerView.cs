@@ -433,6 +433,11 @@ namespace FileViewer.Views
                 MainView.Margin = new Padding(1, 0, 0, 2);
 
                 MainView.Paint += MainView_Paint;
+                // The sensor plots cover the view's main plot, so they hand their mouse events to
+                // its drag zoom, as the motion sensor plots do.
+                MainView.MouseDown += (sender, e) => MultipleMagnetometerView.MainView_MouseDown(sender, e);
+                MainView.MouseMove += (sender, e) => MultipleMagnetometerView.MainView_MouseMove(sender, e);
+                MainView.MouseUp += (sender, e) => MultipleMagnetometerView.MainView_MouseUp(sender, e);
                 tplMain.Controls.Add(MainView);
             }
 

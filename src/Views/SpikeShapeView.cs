@@ -226,14 +226,14 @@ namespace FileViewer.Views
 
                 var channel = ListOfChannelsInView[i];
 
-                // Channels in view that are no longer in ChannelList get no list in PointsToPlot.
-                // Later entries then shift down, so paint indexes by cell position.
+                // Channels in view that are no longer in ChannelList get an empty list in
+                // PointsToPlot, so every later entry keeps its cell position.
+                PointsToPlot.Add(new List<PointF[]>(100));
                 if (!ChannelList.Contains(channel)) continue;
 
                 //scale voltages
                 var scaledSpikeVoltageData = ScaleYDataVoltageRange(spikes[i], maxValueInRange);
 
-                PointsToPlot.Add(new List<PointF[]>(100));
                 int numberOfSpikesInChannel = spikes[i].Count;
                 if (numberOfSpikesInChannel > 0)
                 {
@@ -250,9 +250,9 @@ namespace FileViewer.Views
                             // and the last at x=W. This needs length>1, or every x becomes NaN.
                             var x = ((float)t / (length - 1)) * W;
                             var y = H/2 - (scaledSpikeVoltageData[j][t] * H/2);
-                            // Samples that scale to +infinity are dropped. The array is then
+                            // Samples that scale to an infinite y are dropped. The array is then
                             // trimmed to the count of kept points, so lines join across the gap.
-                            if (y != float.PositiveInfinity) //skip points from defective spike detection
+                            if (!float.IsInfinity(y)) //skip points from defective spike detection
                             {
                                 points[counter] = new PointF(x, y);
                                 counter++;
@@ -310,7 +310,7 @@ namespace FileViewer.Views
             if (PointsToPlot == null) return;
 
             //draw the graph lines
-            if(ColorList.Length < channel)
+            if(ColorList.Length <= channel)
                 return;
 
             // Colors are indexed by channel number, as in the continuous and raster views.

@@ -149,10 +149,10 @@ namespace FileViewer.Views
             for(int i = 0; i < 4; ++i)
             {
                 // Drawing stops at the first sensor with no points, so later sensors are not drawn
-                // either.
+                // either; the selection rectangle still is.
                 if(PointsToPlot == null || PointsToPlot[i].Length ==0)
                 {
-                    return;
+                    break;
                 }
                 using (Pen pen = new Pen(ThermistorColors[i]))
                 {

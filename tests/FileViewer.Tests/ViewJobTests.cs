@@ -48,6 +48,26 @@ namespace FileViewer.Tests
             }
         }
 
+        [Fact]
+        public void DragAcrossAMagnetometerSensorPlotZooms()
+        {
+            using (var form = new MainForm(Recordings.WriteNewFormat(Recordings.NewFolder())))
+            {
+                form.Show();
+                var processor = Open(form);
+                var controller = Get<IControllerModel>(processor, "ControllerModel");
+                controller.UpdateMultipleProperties(0.4f, 1.6f);
+                var view = form.Controls.OfType<DockPanel>().Single().Contents.OfType<MultipleMagnetometerView>().Single();
+                view.Activate();
+                var plot = Get<PictureBox>(((Array)Get<object>(view, "MultipleMagnetometerSingleSensor")).GetValue(0), "MainView");
+                foreach (var (mouseEvent, x) in new[] { ("OnMouseDown", plot.Width / 4), ("OnMouseMove", plot.Width * 3 / 4), ("OnMouseUp", plot.Width * 3 / 4) })
+                    typeof(Control).GetMethod(mouseEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plot, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });
+
+                Assert.Equal(0.8f, controller.StartTime, 1);
+                Assert.Equal(0.8f, controller.TimeSpan, 1);
+            }
+        }
+
         private static string TopLabel(object presenter) => ((YAxisValues)Get<ViewerClass>(presenter, "ViewerClass").YAxis).yAxisTickLabels[0];
 
         [Fact]
@@ -133,7 +153,7 @@ namespace FileViewer.Tests
                 var unfiltered = Get<List<float[]>>(spikes, "FilteredData")[0];
 
                 Get<ToolStripMenuItem>(form, "selectFiltersToolStripMenuItem1").PerformClick();
-                var selection = Application.OpenForms.OfType<MultipleFilterSelection>().Single();
+                var selection = Application.OpenForms.OfType<MultipleFilterSelection>().Single(f => f.Visible);
                 ((ComboBox)selection.Controls.Find("cbox_FilterSelection0", true)[0]).SelectedItem = "DefaultLowPass";
                 ((Button)selection.Controls.Find("btn_Apply", true)[0]).PerformClick();
                 selection.Dispose();
@@ -224,6 +244,47 @@ namespace FileViewer.Tests
                 float height = Get<PictureBox>(accelerometer, "MainViewType").Height;
                 float y = Get<List<PointF[]>>(accelerometer, "DataToPlot")[0][10].Y;
                 Assert.Equal(1000 / 32768f, 1 - 2 * y / height, 2);
+            }
+        }
+
+        [Fact]
+        public void MotionRangeMatchingNoOptionStaysWhileTheOtherSensorsRangeIsPicked()
+        {
+            var folder = Recordings.NewFolder();
+            var files = Recordings.WriteNewFormat(folder);
+            Recordings.WriteNewFormatEventLog(folder, parameters: Recordings.NewFormatParameters.Replace("Gyroscope Range = 250", "Gyroscope Range = 300"));
+            using (var form = new MainForm(files))
+            {
+                var model = Get<MotionSensorModel>(Open(form), "MotionSensorModel");
+                FilterCollectionTests.AnswerNextDialog(dialog =>
+                {
+                    ((RadioButton)dialog.Controls.Find("accel1", true)[0]).Checked = true;
+                    ((Button)dialog.Controls.Find("btn_Apply", true)[0]).PerformClick();
+                });
+                Raise(form, "SetMotionSensorRange", form, EventArgs.Empty);
+
+                Assert.Equal(39.24f, model.AccelerometerRange);
+                // 300 deg/s is kept and snapped to its nearest option.
+                Assert.Equal(250f, model.GyroscopeRange);
+            }
+        }
+
+        [Fact]
+        public void SpikeShapeCellsKeepTheirPlaceAndColourWhenAChannelIsOutsideTheChoice()
+        {
+            using (var view = new SpikeShapeView())
+            {
+                view.InitializeChannelLists(new[] { Color.Red, Color.Lime, Color.Blue }, new List<int> { 0, 1, 2 }, new List<int> { 0, 2 }, 2, new List<int> { 1, 2 });
+                var samples = Enumerable.Range(0, 40).Select(i => (float)Math.Sin(i / 3.0)).ToArray();
+                view.UpdateDataInView(new List<List<Spike>> { new List<Spike>(), new List<Spike> { new Spike(samples, 10, 5, 10, 0) } }, 1f, 0.5);
+                Assert.Single(Get<List<List<PointF[]>>>(view, "PointsToPlot")[1]);
+
+                // Channel 3 has no colour of its own: its cell draws its label and no trace.
+                view.ListOfChannelsInView = new List<int> { 3 };
+                var cell = Get<PictureBox[]>(view, "PictureBoxes")[0];
+                cell.Size = new Size(40, 40);
+                using (var bitmap = new Bitmap(40, 40))
+                    cell.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
             }
         }
 

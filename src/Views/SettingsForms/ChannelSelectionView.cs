@@ -188,7 +188,7 @@ namespace FileViewer.Views.SettingsForms
 
             using (Pen separateHarambe = new Pen(Color.DarkGray))
             {
-                squareHarambe.DrawLine(separateHarambe, triHideySize, cuprinolDaleyPos, cuprinolDaleyPos, panAxis.Height - triHideySize);
+                squareHarambe.DrawLine(separateHarambe, cuprinolDaleyPos, triHideySize, cuprinolDaleyPos, panAxis.Height - triHideySize);
             }
 
             using (SolidBrush fillDaleyChan = new SolidBrush(Color.DarkSlateBlue))
@@ -199,12 +199,14 @@ namespace FileViewer.Views.SettingsForms
 
         /// <summary>
         /// Each click places a new dropdown over the button and opens it straight away. The
-        /// dropdown is disposed once a colour is picked.
+        /// dropdown is disposed once a colour is picked, or at the next click.
         /// </summary>
         private void colorButton_Click(object sender, EventArgs e)
         {
             ColorButton button = (ColorButton)sender;
 
+            // A dropdown closed without a pick is disposed here, so they do not pile up.
+            ColorDropDown?.Dispose();
             ColorDropDown = new ColorDropdown(button.chanId);
             ColorDropDown.SelectedIndexChanged += new EventHandler(ColorDropDown_SelectedIndexChanged);
             ColorDropDown.Location = button.Location;

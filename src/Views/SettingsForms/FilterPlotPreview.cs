@@ -50,12 +50,13 @@ namespace FileViewer.Views.SettingsForms
 
         /// <summary>
         /// This hides Component.Dispose, so it runs only when called through a FilterPlotPreview
-        /// reference. It releases the two views, not the form.
+        /// reference. It releases the two views, then the form.
         /// </summary>
         public void Dispose()
         {
             StepResponse.Dispose();
             FrequencyResponse.Dispose();
+            base.Dispose();
         }
     }
 

@@ -20,6 +20,11 @@ namespace FileViewer.Views.SettingsForms
         public MsRangeEventHandler MsRangeUpdate;
 
         /// <summary>
+        /// The ranges the form opened with, kept for a group where no option is checked.
+        /// </summary>
+        private readonly float CurrentAccelerometerRange, CurrentGyroscopeRange;
+
+        /// <summary>
         /// Each radio button's option index comes from the last character of its name, so
         /// accel0..accel3 and gyro0..gyro3 map to option slots 0..3. Both option arrays need at
         /// least four entries, and a single-digit suffix limits each group to ten buttons.
@@ -27,6 +32,8 @@ namespace FileViewer.Views.SettingsForms
         public MotionSensorRange(float accelerometerRange, float gyroscopeRange, float[] accelerometerRangeOptions, float[] gyroscopeRangeOptions)
         {
             InitializeComponent();
+            CurrentAccelerometerRange = accelerometerRange;
+            CurrentGyroscopeRange = gyroscopeRange;
 
             for (int i = 0; i < grp_Accelerometer.Controls.Count; i++)
             {
@@ -51,13 +58,14 @@ namespace FileViewer.Views.SettingsForms
         }
         private void btn_Apply_Click(object sender, EventArgs e)
         {
-            // FirstOrDefault returns null when nothing is checked, and reading Text then throws.
+            // FirstOrDefault returns null when nothing is checked; that group keeps its current
+            // range.
             var selectedR0 = grp_Gyroscope.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
             var selectedR1 = grp_Accelerometer.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
             // The range is read back from the label text, taking the first number, e.g. "16 m/s^2"
             // gives 16. Label formatting and parsing must agree on the number format.
-            float gyroRange = float.Parse(Regex.Match(selectedR0.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
-            float accelerometerRange = float.Parse(Regex.Match(selectedR1.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
+            float gyroRange = selectedR0 == null ? CurrentGyroscopeRange : float.Parse(Regex.Match(selectedR0.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
+            float accelerometerRange = selectedR1 == null ? CurrentAccelerometerRange : float.Parse(Regex.Match(selectedR1.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
             // Gyroscope comes first in the event arguments, the reverse of the constructor's
             // parameter order.
             MsRangeUpdate?.Invoke(sender, new MsRangeEventArgs(gyroRange, accelerometerRange));
