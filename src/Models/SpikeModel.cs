@@ -55,6 +55,12 @@ namespace FileViewer.Models
         }
 
         /// <summary>
+        /// Filter buffer points actually available before the prespike window, clamped to zero
+        /// near the file start. Example: 3000 requested, start 1000, prespike 20 gives 980.
+        /// </summary>
+        private int NumberOfNewFilterPoints => Math.Max(Math.Min(RequestedNumberOfFilterBufferPoints, StartOfDataIndex - NumberOfPrespikePoints), 0);
+
+        /// <summary>
         /// The Number of channels in the data.
         /// </summary>
         private int NumberOfChannels
@@ -271,10 +277,7 @@ namespace FileViewer.Models
             ListOfChannelsInView = newChannelList;
             FilteredData = filteredData;
 
-            // Filter buffer points actually available before the prespike window, clamped to zero
-            // near the file start. Example: 3000 requested, start 1000, prespike 20 gives 980.
-            int numberOfNewFilterPoints = Math.Max(Math.Min(RequestedNumberOfFilterBufferPoints, StartOfDataIndex - NumberOfPrespikePoints), 0);
-            ExtractSpikes(FilteredData, StartOfDataIndex, numberOfNewFilterPoints);
+            ExtractSpikes(FilteredData, StartOfDataIndex, NumberOfNewFilterPoints);
         }
 
 
@@ -355,7 +358,7 @@ namespace FileViewer.Models
             // choices, and redetects spikes before telling the views.
             FilteredData = FilterData(StartOfDataIndex);
             // The buffer is clamped near the file start, as in ProcessData and SetChannelSelection.
-            ExtractSpikes(FilteredData, StartOfDataIndex, Math.Max(Math.Min(RequestedNumberOfFilterBufferPoints, StartOfDataIndex - NumberOfPrespikePoints), 0));
+            ExtractSpikes(FilteredData, StartOfDataIndex, NumberOfNewFilterPoints);
 
             OnUpdateFilteredData?.Invoke(sender, e);
         }
@@ -497,14 +500,12 @@ namespace FileViewer.Models
 
             RequestedNumberOfFilterBufferPoints = requestedNumberOfFilterBufferPoints;
 
-            // The buffer is shortened near the start of the file, where fewer points lie before
-            // the prespike window.
-            int numberOfNewFilterPoints = Math.Max(Math.Min(requestedNumberOfFilterBufferPoints, startOfDataIndex - NumberOfPrespikePoints), 0);
-
-            // FilteredData is replaced before spike extraction, which reads from it.
+            // FilteredData is replaced before spike extraction, which reads from it; the buffer is
+            // shortened near the start of the file, where fewer points lie before the prespike
+            // window.
             FilteredData = FilterData(startOfDataIndex);
 
-            ExtractSpikes(FilteredData, startOfDataIndex, numberOfNewFilterPoints);
+            ExtractSpikes(FilteredData, startOfDataIndex, NumberOfNewFilterPoints);
         }
 
 

@@ -59,7 +59,9 @@ namespace FileViewer.Views
             OldXSize = new Size(XAxisView.Width, XAxisView.Height);
             OldYSize = new Size(YAxisView.Width, YAxisView.Height);
 
-            Resize += CustomZoomView_Resize;
+            // A minimized window has zero-size strips, so the resize work waits for the restore
+            // and no tick or point is scaled by zero.
+            Resize += (sender, e) => { if (WindowState != FormWindowState.Minimized) CustomZoomView_Resize(sender, e); };
 
         }
         

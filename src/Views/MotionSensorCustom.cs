@@ -131,7 +131,6 @@ namespace FileViewer.Views
 
         protected override void CustomZoomView_Resize(object sender, EventArgs e)
         {
-            if (WindowState == FormWindowState.Minimized) return;
             // The base resize runs first so the view sizes are current before the panels are
             // downsampled again to the new width.
             base.CustomZoomView_Resize(sender, e);

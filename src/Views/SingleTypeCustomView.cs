@@ -36,9 +36,6 @@ namespace FileViewer.Views
         /// </summary>
         protected override void CustomZoomView_Resize(object sender, EventArgs e)
         {
-            // A minimized window has zero-size strips; its ticks and points keep their places
-            // for the restore.
-            if (WindowState == FormWindowState.Minimized) return;
             base.CustomZoomView_Resize(sender, e);
             PrepareForPlotting();
             this.Refresh();
