@@ -175,9 +175,7 @@ namespace FileViewer.DataProcessors
             // Each motion sensor block starts with these two shorts as a sync marker; block
             // indices are positions in the short array.
             short[] syncSpikeVector = new short[] { 13579, 24680 };
-            List<int> syncIndices = new List<int>(1000);
-
-            syncIndices = motionSensorData.FindSubarray(syncSpikeVector);
+            List<int> syncIndices = motionSensorData.FindSubarray(syncSpikeVector);
             // No marker at all means the column is not motion sensor data, so an exception is
             // thrown instead of returning empty data.
             if (syncIndices.Count() == 0)
@@ -207,13 +205,13 @@ namespace FileViewer.DataProcessors
             int startOfGyroscopeDataInView=0;
             // The delay uses the first good accelerometer timestamp, and the accelerometer
             // timestamps are used for all three sensors below.
-            int delaytimeStamp = (firstNeuralTimestamp - accelerometerTimestamps[0]) ?? 0;
+            int delayTimestamp = (firstNeuralTimestamp - accelerometerTimestamps[0]) ?? 0;
 
-            accelerometerData = MotionSensorRawData.GetDataInView(accelerometerData, startTimeInS, startTimeOfDataInMs, delaytimeStamp, timeSpanInS,
+            accelerometerData = MotionSensorRawData.GetDataInView(accelerometerData, startTimeInS, startTimeOfDataInMs, delayTimestamp, timeSpanInS,
                 1000f, accelerometerTimestamps, accelerometerDataSizes, ref startOfAccelerometerDataInView, 3);
-            magnetometerData = MotionSensorRawData.GetDataInView(magnetometerData, startTimeInS, startTimeOfDataInMs, delaytimeStamp, timeSpanInS,
+            magnetometerData = MotionSensorRawData.GetDataInView(magnetometerData, startTimeInS, startTimeOfDataInMs, delayTimestamp, timeSpanInS,
                 GetMagnetometerFrequency(), accelerometerTimestamps, magnetometerDataSizes, ref startOfMagnetometerDataInView, 3);
-            gyroscopeData = MotionSensorRawData.GetDataInView(gyroscopeData, startTimeInS, startTimeOfDataInMs, delaytimeStamp, timeSpanInS,
+            gyroscopeData = MotionSensorRawData.GetDataInView(gyroscopeData, startTimeInS, startTimeOfDataInMs, delayTimestamp, timeSpanInS,
                 1000f, accelerometerTimestamps, gyroscopeDataSizes, ref startOfGyroscopeDataInView, 3);
 
             return new MotionSensorRawData(accelerometerData, magnetometerData, gyroscopeData, startOfAccelerometerDataInView, startOfMagnetometerDataInView, startOfGyroscopeDataInView);

@@ -280,16 +280,16 @@ namespace FileViewer.DataProcessors
                 // Old files always had 16MB (new - last file may have fewer than this number of points)
                 if (FileIndicesToRead[i] < FileCollectionAttributes.DataFiles.Length - 1)
                 {
-                    // Every file but the final one in the collection is taken as a full 16777216
-                    // bytes, as checked by FilesCheck.CheckFileSize.
-                    dataInBytes[i] = 16777216;
+                    // Every file but the final one in the collection is taken as a full 16 MiB, as
+                    // checked by FilesCheck.CheckFileSize.
+                    dataInBytes[i] = FileCollectionAttributes.numberOfBytesPerFile;
                 }
                 else
                 {
-                    NewFileCollectionAttributes collectionWithEventLog = FileCollectionAttributes as NewFileCollectionAttributes;
+                    NewFileCollectionAttributes newFileCollection = FileCollectionAttributes as NewFileCollectionAttributes;
                     // Only the new format records a shorter final file size; otherwise a full size
                     // is assumed.
-                    dataInBytes[i] = collectionWithEventLog != null ? collectionWithEventLog.FinalFileSizeBytes : 16777216;
+                    dataInBytes[i] = newFileCollection != null ? newFileCollection.FinalFileSizeBytes : FileCollectionAttributes.numberOfBytesPerFile;
                 }
             }
 

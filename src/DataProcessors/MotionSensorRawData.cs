@@ -35,7 +35,7 @@ namespace FileViewer.DataProcessors
         {
             // Converts the view start to a sample index, e.g. 2 s, 500 ms data start, 0 offset,
             // 100 Hz, 3 axes: 1500 × 0.1 × 3 = 450.
-            return ( int ) ( ( int ) System.Math.Round(( startTimeInS * 1000 - startTimeOfDataInMs) + msNeuralOffset) * ( sampleRate / 1000 ) ) * numberOfAxes;
+            return ( int ) ( ( int ) Math.Round(( startTimeInS * 1000 - startTimeOfDataInMs) + msNeuralOffset) * ( sampleRate / 1000 ) ) * numberOfAxes;
         }
 
 
@@ -55,15 +55,15 @@ namespace FileViewer.DataProcessors
         public static short[] GetDataInView(short[] allData, float startTimeInS, float startTimeOfDataInMs, int msNeuralOffset, float timeSpanInS
             , float frequency, List<int> timestamps, int[] partitionSizes, ref int nullPoints, int numberOfAxes = 1)
         {
-            int nullThreshHold = 2;
+            int minimumDataLength = 2;
 
             int startVal = GetStartIndex(startTimeInS, startTimeOfDataInMs, frequency, numberOfAxes,
                                             allData.Length, partitionSizes, timestamps, msNeuralOffset);
             // Always at least one sample per axis, rounded to a whole multiple of the axis count.
-            int viewDataLength = System.Math.Max( ( int ) System.Math.Round( timeSpanInS * frequency * numberOfAxes / numberOfAxes ), 1 ) * numberOfAxes;
+            int viewDataLength = Math.Max( ( int ) Math.Round( timeSpanInS * frequency * numberOfAxes / numberOfAxes ), 1 ) * numberOfAxes;
             int endVal = startVal + viewDataLength;
             nullPoints = Math.Max( 0, endVal - allData.Length );
-            List<short> accelerometerDataList = new List<short>(allData.Length);
+            List<short> dataInView = new List<short>(allData.Length);
 
 
 
@@ -71,7 +71,7 @@ namespace FileViewer.DataProcessors
             // null count stays the part of the view after the data.
             if ( startVal < 0 )
             {
-                accelerometerDataList.AddRange( new short[Math.Abs( startVal )] );
+                dataInView.AddRange( new short[Math.Abs( startVal )] );
                 startVal = 0;
             }
 
@@ -79,17 +79,17 @@ namespace FileViewer.DataProcessors
             if ( startVal >= allData.Length )
             {
                 nullPoints = viewDataLength;
-                accelerometerDataList.AddRange( new short[nullPoints] );
+                dataInView.AddRange( new short[nullPoints] );
             }
             else
             {
                 // At least two samples are requested where the data holds them.
-                int dataLength = Math.Min( allData.Length - startVal, Math.Max( nullThreshHold, viewDataLength - nullPoints - accelerometerDataList.Count ) );
-                accelerometerDataList.AddRange( allData.SubArray( startVal, dataLength ).ToList() );
-                accelerometerDataList.AddRange( new short[nullPoints] );
+                int dataLength = Math.Min( allData.Length - startVal, Math.Max( minimumDataLength, viewDataLength - nullPoints - dataInView.Count ) );
+                dataInView.AddRange( allData.SubArray( startVal, dataLength ).ToList() );
+                dataInView.AddRange( new short[nullPoints] );
             }
 
-            return accelerometerDataList.ToArray();
+            return dataInView.ToArray();
         }
 
       

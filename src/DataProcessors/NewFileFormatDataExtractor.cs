@@ -33,10 +33,10 @@ namespace FileViewer.DataProcessors
         {
             // Integer division drops any trailing partial block, so bytes after the last whole
             // block are never copied.
-            int NumberOfOiblocks = byteData.Length / blockSize;
-            byte[] extractedData = new byte[ partitionSize * NumberOfOiblocks ];
+            int numberOfBlocks = byteData.Length / blockSize;
+            byte[] extractedData = new byte[ partitionSize * numberOfBlocks ];
 
-            for ( int i = 0; i < NumberOfOiblocks; i++ )
+            for ( int i = 0; i < numberOfBlocks; i++ )
             {
                 // Each block carries the same partition at the same offset; with blockSize 512,
                 // partitionStart 64 and partitionSize 100, block 2 copies bytes 1088 to 1187 into
@@ -69,19 +69,19 @@ namespace FileViewer.DataProcessors
 
             ThermistorStructure ts = new ThermistorStructure();
 
-            List<int> headersIndices = thermistorBytes.FindSubarray( FileViewer.Constants.NewFileFormat.Thermistor.ConstId );
+            List<int> headersIndices = thermistorBytes.FindSubarray( NewFileFormat.Thermistor.ConstId );
             // The header stores the period in milliseconds, so a period of 4 gives 250 Hz; a
             // stored period of 0 gives an infinite frequency rather than an exception because the
             // division is float.
-            float thermistorSamplingFrequency_Hz = 1000.0f / System.BitConverter.ToUInt32(thermistorBytes, headersIndices[ 0 ] + NewFileFormat.Thermistor.PeriodMsPosition);
-            int samplingPeriod = ( int ) System.BitConverter.ToUInt32( thermistorBytes, headersIndices[ 0 ] + FileViewer.Constants.NewFileFormat.Thermistor.PeriodMsPosition );
+            float thermistorSamplingFrequency_Hz = 1000.0f / BitConverter.ToUInt32(thermistorBytes, headersIndices[ 0 ] + NewFileFormat.Thermistor.PeriodMsPosition);
+            int samplingPeriod = ( int ) BitConverter.ToUInt32( thermistorBytes, headersIndices[ 0 ] + NewFileFormat.Thermistor.PeriodMsPosition );
             // Every later index lookup relies on timestamps and each dataSeries list growing in
             // step, one timestamp per sample row.
             List<uint> timestamps = new List<uint>( headersIndices.Count);
 
-            List<List<ushort>> dataSeries = new List<List<ushort>>( FileViewer.Constants.NewFileFormat.Thermistor.NumberOfSensors);
+            List<List<ushort>> dataSeries = new List<List<ushort>>( NewFileFormat.Thermistor.NumberOfSensors);
 
-            for ( int i = 0; i < FileViewer.Constants.NewFileFormat.Thermistor.NumberOfSensors; i++ )
+            for ( int i = 0; i < NewFileFormat.Thermistor.NumberOfSensors; i++ )
             {
                 dataSeries.Add( new List<ushort>( thermistorBytes.Length ) );
             }
@@ -90,23 +90,20 @@ namespace FileViewer.DataProcessors
             {
                 // Header fields are read from the first header only for the period, but the
                 // timestamp and count are taken per block.
-                uint time = System.BitConverter.ToUInt32( thermistorBytes, headersIndices[i] + FileViewer.Constants.NewFileFormat.Thermistor.TimestampPosition);
+                uint time = BitConverter.ToUInt32( thermistorBytes, headersIndices[i] + NewFileFormat.Thermistor.TimestampPosition);
 
                 timestamps.Add( time );
 
-                uint datBlockLength = System.BitConverter.ToUInt32( thermistorBytes, headersIndices[i] + FileViewer.Constants.NewFileFormat.Thermistor.DataCountPosition);
+                uint dataBlockLength = BitConverter.ToUInt32( thermistorBytes, headersIndices[i] + NewFileFormat.Thermistor.DataCountPosition);
 
-                byte[] data = thermistorBytes.SubArray(headersIndices[i] + FileViewer.Constants.NewFileFormat.Thermistor.ThermistorDataPosition, (int)datBlockLength);
+                byte[] data = thermistorBytes.SubArray(headersIndices[i] + NewFileFormat.Thermistor.ThermistorDataPosition, (int)dataBlockLength);
 
-                ushort[] sixtenDataSeries = new ushort[data.Length / 2];
+                ushort[] sixteenBitSamples = new ushort[data.Length / 2];
                 // Two bytes per ushort, so an odd byte count leaves the last byte out of the
                 // series.
-                Buffer.BlockCopy( data, 0, sixtenDataSeries, 0, data.Length );
+                Buffer.BlockCopy( data, 0, sixteenBitSamples, 0, data.Length );
 
-                
-                ushort startTimeInMs = data.Length >= 4 ? System.BitConverter.ToUInt16(data, 2 ) : ( ushort ) 0;
-
-                if ( datBlockLength == 0)
+                if ( dataBlockLength == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Missing thermistor data");
                     // The block has no row, so its timestamp goes too and the lists stay in step.
@@ -116,22 +113,22 @@ namespace FileViewer.DataProcessors
 
                 // One row is four sensors of two bytes each, so a block of 40 bytes holds 5 rows
                 // and needs 4 timestamps added after the header timestamp.
-                uint misingDataPoints = ( datBlockLength / 8 );
+                uint rowsInBlock = ( dataBlockLength / 8 );
 
-                for ( int j = 1; j < misingDataPoints; j++)
+                for ( int j = 1; j < rowsInBlock; j++)
                 {
                     // Rows inside a block are assumed evenly spaced by the first header's period.
                     time += ( uint ) samplingPeriod;
                     timestamps.Add( time );
                 }
-                for (int k = 0; k < sixtenDataSeries.Length; k++)
+                for (int k = 0; k < sixteenBitSamples.Length; k++)
                 {
                     // Samples are interleaved sensor by sensor, so index k goes to channel k
                     // modulo 4.
                     int channelNum = ( k % NewFileFormat.Thermistor.NumberOfSensors );
 
                     // the shorts represent groups of 4 sensors
-                    dataSeries[channelNum].Add(sixtenDataSeries[k]);
+                    dataSeries[channelNum].Add(sixteenBitSamples[k]);
                 }
             }
 
@@ -273,23 +270,23 @@ namespace FileViewer.DataProcessors
             // 100 ms gives 10 Hz.
             float altimeterSamplingFrequency_Hz = 1000.0f / blockPeriod;
 
-            List<int> headersIndices = altimeterBytes.FindSubarray( FileViewer.Constants.NewFileFormat.Altimeter.ConstId );
+            List<int> headersIndices = altimeterBytes.FindSubarray( NewFileFormat.Altimeter.ConstId );
             List<uint> timestamps = new List<uint>( altimeterBytes.Length);
 
             List<float> altimeterData = new List<float>( altimeterBytes.Length);
 
             for ( int i = 0; i < headersIndices.Count; i++ )
             {
-                uint altimeterValues = System.BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.DataCountPosition );
+                uint altimeterValues = BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.DataCountPosition );
 
                 // Blocks reporting zero values contribute neither a timestamp nor a value, so both
                 // lists stay aligned.
                 if (altimeterValues != 0 )
                 {
-                    timestamps.Add( System.BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.TimestampPosition ) );
+                    timestamps.Add( BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.TimestampPosition ) );
                     // Only the first value after each header is kept, read as an unsigned 32-bit
                     // count.
-                    altimeterData.Add( System.BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.AltimeterHeaderSizeInBytes ) );
+                    altimeterData.Add( BitConverter.ToUInt32( altimeterBytes, headersIndices[i] + NewFileFormat.Altimeter.AltimeterHeaderSizeInBytes ) );
                 }
             }
 
@@ -322,7 +319,7 @@ namespace FileViewer.DataProcessors
 
 
                 // All entries are null so the plot shows a gap over the whole view.
-                List<uint?> yValues = new List<uint?>( new uint?[xStamps.Count] ).ToList();
+                List<uint?> yValues = new List<uint?>( new uint?[xStamps.Count] );
 
 
                 altimeterStruct = new AltimeterStructure( yValues, xStamps, altimeterSamplingFrequency_Hz, nullPoints,averageData );
@@ -404,17 +401,17 @@ namespace FileViewer.DataProcessors
         {
             // The result has axes as the outer level and sensors as the inner level, each holding
             // one sample list.
-            List<List<List<int>>> allAccelerometerData = new List<List<List<int>>>(10);
+            List<List<List<int>>> allMagnetometerData = new List<List<List<int>>>(10);
 
             // finding header indices
-            List<int> blockStarts = multipleMagnetometerBytes.FindSubarray(FileViewer.Constants.NewFileFormat.MultipleMagnetometer.ConstId);
+            List<int> blockStarts = multipleMagnetometerBytes.FindSubarray(NewFileFormat.MultipleMagnetometer.ConstId);
 
             nullPoints = 0;
 
             if ( blockStarts.Count == 0 )
             {
                 System.Windows.Forms.MessageBox.Show("No multiple magnetometer blocks were found");
-                return allAccelerometerData;
+                return allMagnetometerData;
 
             }
 
@@ -456,34 +453,34 @@ namespace FileViewer.DataProcessors
 
 
 
-            for ( int i = 0; i < FileViewer.Constants.NewFileFormat.MultipleMagnetometer.NumberOfAxes; i++ )
+            for ( int i = 0; i < NewFileFormat.MultipleMagnetometer.NumberOfAxes; i++ )
             {
-                List<List<int>> senorLists = new List<List<int>>(FileViewer.Constants.NewFileFormat.MultipleMagnetometer.NumberOfSensors);
+                List<List<int>> sensorLists = new List<List<int>>(NewFileFormat.MultipleMagnetometer.NumberOfSensors);
 
-                for ( int j = 0; j < FileViewer.Constants.NewFileFormat.MultipleMagnetometer.NumberOfSensors; j++ )
+                for ( int j = 0; j < NewFileFormat.MultipleMagnetometer.NumberOfSensors; j++ )
                 {
                      List<int> dataList= dataSeries[i][j];
                     
                     if ( nullPoints == numberOfPoints )
                     {
                         // A view fully past the data gives all-zero lists rather than nulls.
-                        senorLists.Add( new int[nullPoints].ToList() );
+                        sensorLists.Add( new int[nullPoints].ToList() );
                     }
                     else if ( nullPoints > 0 )
                     {
                         List<int> startNullList = dataList.ToArray().SubArray(startIndex, numberOfPoints-nullPoints).ToList();
                         startNullList.AddRange( new int[nullPoints].ToList() );
-                        senorLists.Add( startNullList);
+                        sensorLists.Add( startNullList);
                     }
                     else
                     {
-                        senorLists.Add( dataList.ToArray().SubArray( startIndex, numberOfPoints ).ToList() );
+                        sensorLists.Add( dataList.ToArray().SubArray( startIndex, numberOfPoints ).ToList() );
                     }
                 }
-                allAccelerometerData.Add( senorLists );
+                allMagnetometerData.Add( sensorLists );
             }
 
-            return allAccelerometerData;
+            return allMagnetometerData;
         }
 
 
@@ -509,20 +506,20 @@ namespace FileViewer.DataProcessors
         {
             var timestamps = new List<( int, int )>(1000);
 
-            int timestampingOffset = FileViewer.Constants.NewFileFormat.MultipleMagnetometer.TimeStampIdx;
+            int timestampOffset = NewFileFormat.MultipleMagnetometer.TimeStampIdx;
 
             int numberOfRecordsIdx = NewFileFormat.MultipleMagnetometer.NumberOfRecordsIdx;
 
-            int blockIndexStart = 0, newTimestamp = 0;
+            int timestamp = 0, numberOfRecords = 0;
 
             for ( int i = 0; i < blockStarts.Count; i++ )
             {
                 // The value at the record-count offset goes into Item2 and the timestamp into
                 // Item1.
-                newTimestamp = BitConverter.ToInt32(multipleMagnetometerBytes, blockStarts[i] + numberOfRecordsIdx);
-                blockIndexStart = BitConverter.ToInt32(multipleMagnetometerBytes, blockStarts[i] + timestampingOffset);
+                numberOfRecords = BitConverter.ToInt32(multipleMagnetometerBytes, blockStarts[i] + numberOfRecordsIdx);
+                timestamp = BitConverter.ToInt32(multipleMagnetometerBytes, blockStarts[i] + timestampOffset);
 
-                timestamps.Add(( blockIndexStart, newTimestamp) );
+                timestamps.Add(( timestamp, numberOfRecords) );
 
             }
 
@@ -541,58 +538,54 @@ namespace FileViewer.DataProcessors
         /// <returns></returns>
         public List<List<List<int>>> ExtractAllMultipleMagnetometerData( byte[] multipleMagnetometerBytes, List<int> blockStarts )
         {
-            // the nubmer of sensors for each axis
-            int sensorIdx = NewFileFormat.MultipleMagnetometer.NumberOfSensors;
-            int sensorOffset = NewFileFormat.MultipleMagnetometer.NumberOfAxes;
-            int headerSizeInBytes = NewFileFormat.MultipleMagnetometer.HeaderSizeInBytes;
-            int numberofRecords = NewFileFormat.MultipleMagnetometer.NumberOfRecordsIdx;
             // Three consecutive ints per record belong to one axis group, one for each sensor.
-            int iterationOffset = 3;
+            int numberOfSensors = NewFileFormat.MultipleMagnetometer.NumberOfSensors;
+            // One group per axis, 9 lists in total
+            int numberOfAxes = NewFileFormat.MultipleMagnetometer.NumberOfAxes;
+            int headerSizeInBytes = NewFileFormat.MultipleMagnetometer.HeaderSizeInBytes;
+            int numberOfRecordsIdx = NewFileFormat.MultipleMagnetometer.NumberOfRecordsIdx;
 
-            // the number of iterations to create 3x of the data (9 in total)
-            int bigLoopSize = 3;
+            List<List<List<int>>> dataByAxis = new List<List<List<int>>>(10);
 
-            List<List<List<int>>> dataBigLoopList = new List<List<List<int>>>(10);
-
-            int adjustment = sizeof(Int32);
+            int bytesPerInt = sizeof(Int32);
 
             // Reinterprets the whole byte array as native-endian ints; trailing bytes past a
             // multiple of four are ignored.
-            int[] multipleMagnetometerBytesCasted = new int[multipleMagnetometerBytes.Length / adjustment];
+            int[] multipleMagnetometerInts = new int[multipleMagnetometerBytes.Length / bytesPerInt];
 
-            int loopAdjustment = headerSizeInBytes / adjustment;
-            Buffer.BlockCopy( multipleMagnetometerBytes, 0, multipleMagnetometerBytesCasted, 0, multipleMagnetometerBytes.Length );
+            int headerSizeInInts = headerSizeInBytes / bytesPerInt;
+            Buffer.BlockCopy( multipleMagnetometerBytes, 0, multipleMagnetometerInts, 0, multipleMagnetometerBytes.Length );
 
-            for ( int bIdx = 0; bIdx < bigLoopSize; bIdx++ )
+            for ( int axisIdx = 0; axisIdx < numberOfAxes; axisIdx++ )
             {
-                List<List<int>> dataSensorLoopList = new List<List<int>>(multipleMagnetometerBytesCasted.Length);
+                List<List<int>> dataBySensor = new List<List<int>>(multipleMagnetometerInts.Length);
 
-                for ( int sIdx = 0; sIdx < iterationOffset; sIdx++ )
+                for ( int sensorIdx = 0; sensorIdx < numberOfSensors; sensorIdx++ )
                 {
-                    List<int> accelerometerData = new List<int>();
+                    List<int> magnetometerData = new List<int>();
 
                     for ( int i = 0; i < blockStarts.Count; i++ )
                     {
-                        int magnetometerValue = BitConverter.ToInt32(multipleMagnetometerBytes.SubArray(blockStarts[i], headerSizeInBytes), numberofRecords);
+                        int numberOfRecords = BitConverter.ToInt32(multipleMagnetometerBytes, blockStarts[i] + numberOfRecordsIdx);
 
-                        // Starts just after the block header, then skips to group bIdx and sensor
-                        // sIdx; e.g. block at byte 64, header 16: 16 + 4 + 3·bIdx + sIdx.
-                        int countAdjustment = blockStarts[i]/adjustment + loopAdjustment + bIdx * iterationOffset + sIdx;
-                        for ( int j = 0; j < magnetometerValue; j++ )
+                        // Starts just after the block header, then skips to group axisIdx and sensor
+                        // sensorIdx; e.g. block at byte 64, header 16: 16 + 4 + 3·axisIdx + sensorIdx.
+                        int valueIndex = blockStarts[i]/bytesPerInt + headerSizeInInts + axisIdx * numberOfSensors + sensorIdx;
+                        for ( int j = 0; j < numberOfRecords; j++ )
                         {
-                            accelerometerData.Add( multipleMagnetometerBytesCasted[countAdjustment] );
+                            magnetometerData.Add( multipleMagnetometerInts[valueIndex] );
                             // Each record holds 9 ints, so stepping by 9 moves to the same axis
                             // and sensor in the next record.
-                            countAdjustment += ( sensorIdx * sensorOffset);
+                            valueIndex += ( numberOfSensors * numberOfAxes);
                         }
                     }
 
-                    dataSensorLoopList.Add( accelerometerData );
+                    dataBySensor.Add( magnetometerData );
 
                 }
-                dataBigLoopList.Add( dataSensorLoopList );
+                dataByAxis.Add( dataBySensor );
             }
-            return dataBigLoopList;
+            return dataByAxis;
         }
 
         #endregion

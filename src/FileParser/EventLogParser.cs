@@ -148,12 +148,12 @@ namespace FileViewer.FileParser
                             // Takes the text between the first '=' and the first 'V', so
                             // "Resolution = 0.195uV" gives 0.195u, which fails to parse and
                             // throws; a detail with no '=' throws IndexOutOfRangeException.
-                            bool success = float.TryParse(details[i].Split('=')[1].Split('V')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float temp);
+                            bool success = float.TryParse(details[i].Split('=')[1].Split('V')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float value);
 
                             if (!success)
                                 throw new EventLogParserException($"Failed to find value for the resolution");
 
-                            resolution = temp;
+                            resolution = value;
                         }
                     }
                 }
@@ -369,12 +369,12 @@ namespace FileViewer.FileParser
                 {
                     if (s.Contains(NewFormatParameterType.AudioSigned.Value))
                     {
-                        string temp = s.Split('=')[1].TrimStart(' ');
+                        string value = s.Split('=')[1].TrimStart(' ');
 
-                        if (temp.Equals("true"))
+                        if (value.Equals("true"))
                             return true;
 
-                        if (temp.Equals("false"))
+                        if (value.Equals("false"))
                             return false;
                     }
                 }
@@ -439,7 +439,7 @@ namespace FileViewer.FileParser
         /// </summary>
         private static string[] GetIndexedRecord(int recordIndex)
         {
-            string[] eventRecord = new string[6];
+            string[] eventRecord = new string[numberOfFieldsInRecord];
 
             int status = DllInterfaceFunctions.GetIndexedRecord(recordIndex, eventRecord);
             if (status != 0)

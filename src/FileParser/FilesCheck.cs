@@ -12,7 +12,7 @@ namespace FileViewer.FileParser
         /// <summary>
         /// The expected size length in bytes of data files.
         /// </summary>
-        public const long expectedFileLengthInBytes = 16777216;
+        public const long expectedFileLengthInBytes = FileCollectionAttributes.numberOfBytesPerFile;
 
         /// <summary>
         /// Takes all the files and the index of the event log file present and gives back the rest of the files.
@@ -58,7 +58,7 @@ namespace FileViewer.FileParser
             // The new format takes 8 characters starting 12 from the end, so a name shorter than
             // 12 characters throws and is reported as an invalid selection.
             const int numberOfCharacters = 12;
-            const int startingPosition = 8;
+            const int charsToTake = 8;
             string eventName;
             int eventFileCount = 0;
 
@@ -89,7 +89,7 @@ namespace FileViewer.FileParser
                         {
                             // Substring throws ArgumentOutOfRangeException when the name is
                             // shorter than 12 characters; that is the only failure caught here.
-                            eventName = fileName.Substring(fileName.Length - numberOfCharacters, startingPosition);
+                            eventName = fileName.Substring(fileName.Length - numberOfCharacters, charsToTake);
                         }
                         catch (ArgumentOutOfRangeException)
                         {
@@ -296,8 +296,8 @@ namespace FileViewer.FileParser
         /// <returns></returns>
         internal static bool CheckName(string[] files)
         {
-            bool goodExtensions = true;
-            string previousExtension = null;
+            bool goodPrefixes = true;
+            string previousPrefix = null;
 
             // Look through each file's name
             foreach (string fileName in files)
@@ -309,23 +309,23 @@ namespace FileViewer.FileParser
 
                 // Compares the 4 characters starting 12 from the end; this throws for names
                 // shorter than 12 characters.
-                string fileExtension = fileName.Substring(fileName.Length - numberOfCharacters, charsToTake);
+                string prefix = fileName.Substring(fileName.Length - numberOfCharacters, charsToTake);
 
-                // If the previous extension doesn't match the current file's extension, there are more than
+                // If the previous prefix doesn't match the current file's prefix, there are more than
                 // one type of files selected.
                 // Show an error.
-                if (previousExtension != null && !fileExtension.Equals(previousExtension))
+                if (previousPrefix != null && !prefix.Equals(previousPrefix))
                 {
-                    goodExtensions = false;
+                    goodPrefixes = false;
                     MessageBox.Show("Different file types are present. Please choose a new selection.",
                                     "Invalid file type.", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    return goodExtensions;
+                    return goodPrefixes;
                 }
 
-                previousExtension = fileExtension;
+                previousPrefix = prefix;
             }
 
-            return goodExtensions;
+            return goodPrefixes;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using FileViewer.Constants;
 
 namespace FileViewer.FileParser
 {
@@ -111,15 +112,15 @@ namespace FileViewer.FileParser
             {
                 // The first 108 bytes hold the block header, with a 24-byte preamble followed by 7
                 // partition entries of 12 bytes.
-                FirstHeader = binaryReader.ReadBytes(108);
-                ulong magicNumberForHeader = BitConverter.ToUInt64(FirstHeader, 0);
+                FirstHeader = binaryReader.ReadBytes(NewFileFormat.FileHeader.SizeOfHeader);
+                ulong magicNumberForHeader = BitConverter.ToUInt64(FirstHeader, NewFileFormat.FileHeader.ConstantIdOffset);
                 // A mismatch is only reported. Parsing still continues with whatever bytes were
                 // read.
-                if (magicNumberForHeader != 0x1234ABCD567890EF)
+                if (magicNumberForHeader != NewFileFormat.FileHeader.ConstantId)
                     MessageBox.Show("Blocks in file not in expected location");
             }
 
-            BlockSize = BitConverter.ToInt32(FirstHeader, 12);
+            BlockSize = BitConverter.ToInt32(FirstHeader, NewFileFormat.FileHeader.BlockSizeOffset);
             // This assumes every file is numberOfBytesPerFile long, so a shorter final file is
             // counted at full length.
             NumberOfBlocksInFile = numberOfBytesPerFile / BlockSize;
@@ -133,14 +134,14 @@ namespace FileViewer.FileParser
         internal override void GetDataTypesPresent()
         {
             //grab 4-byte type
-            for (int position = 24; position < FirstHeader.Length; position += 12)
+            for (int position = NewFileFormat.FileHeader.PartitionInformationOffset; position < FirstHeader.Length; position += NewFileFormat.FileHeader.PartitionInformation.PartitionSizeInBytes)
             {
-                uint type = BitConverter.ToUInt32(FirstHeader, position);
+                uint type = BitConverter.ToUInt32(FirstHeader, position + NewFileFormat.FileHeader.PartitionInformation.DataTypeOffset);
                 // Each partition type number is turned into a single flag bit, so type 3 becomes
                 // flag value 8.
                 var typeEnum = (DataTypes)(int)Math.Pow(2, type);
-                uint partitionStart = BitConverter.ToUInt32(FirstHeader, position + 4);
-                uint partitionSize = BitConverter.ToUInt32(FirstHeader, position + 8);
+                uint partitionStart = BitConverter.ToUInt32(FirstHeader, position + NewFileFormat.FileHeader.PartitionInformation.PartitionStartOffset);
+                uint partitionSize = BitConverter.ToUInt32(FirstHeader, position + NewFileFormat.FileHeader.PartitionInformation.PartitionSizeOffset);
                 if (typeEnum != DataTypes.NoData)
                     PartitionInfoList.Add(new PartitionInfo(typeEnum, partitionStart, partitionSize));
                 DataTypesPresent |= typeEnum;
@@ -177,7 +178,7 @@ namespace FileViewer.FileParser
                         // GetHeaderInfo already found, so GetHeaderInfo must run first.
                         if ((DataTypesPresent & DataTypes.Audio) != 0)
                         {
-                            AudioSamplingRate = (float?)metadataGetter.audioSampleRate;
+                            AudioSamplingRate = metadataGetter.audioSampleRate;
                             AudioNumberOfBits = metadataGetter.numAudioBits;
                             AudioIsSigned = metadataGetter.audioSigned;
                         }
@@ -244,7 +245,7 @@ namespace FileViewer.FileParser
         internal int GetFirstFileTimeStamp()
         {
             // These are 4 bytes at offset 16 of the first header, read as a signed int.
-            return BitConverter.ToInt32(FirstHeader, 16);
+            return BitConverter.ToInt32(FirstHeader, NewFileFormat.FileHeader.TimestampOffset);
         }
 
         /// <summary>
@@ -263,13 +264,13 @@ namespace FileViewer.FileParser
             while (timeStampsMs.Count < 2 && blockIndex < NumberOfBlocksInFile)
             {
                 ulong nextMagicNumber = BitConverter.ToUInt64(fileBlocks, location);
-                if (nextMagicNumber != 0x1234ABCD567890EF)
+                if (nextMagicNumber != NewFileFormat.FileHeader.ConstantId)
                 {
                     blockIndex++;
                     location += BlockSize;
                     continue;
                 }
-                timeStampsMs.Add(BitConverter.ToUInt32(fileBlocks, location + 16));
+                timeStampsMs.Add(BitConverter.ToUInt32(fileBlocks, location + NewFileFormat.FileHeader.TimestampOffset));
                 blockIndices.Add(blockIndex);
                 blockIndex++;
                 location += BlockSize;
@@ -318,15 +319,15 @@ namespace FileViewer.FileParser
 
                 if ((DataTypesPresent & DataTypes.Neural) != 0)
                 {
-                    frequency = ((float?)SamplingFrequency).Value;
+                    frequency = SamplingFrequency.Value;
                     // Only the neural partition's bytes count toward the duration, because the
                     // other partitions share each block.
                     partitionSize = (from i in PartitionInfoList where i.DataType == DataTypes.Neural select i.PartitionSize).First();
-                    nChannels = ((int?)NumberOfChannels).Value;
+                    nChannels = NumberOfChannels.Value;
                 }
                 else
                 {
-                    frequency = ((float?)AudioSamplingRate).Value;
+                    frequency = AudioSamplingRate.Value;
                     partitionSize = (from i in PartitionInfoList where i.DataType == DataTypes.Audio select i.PartitionSize).First();
                     nChannels = 1;
                 }

@@ -159,63 +159,63 @@ namespace FileViewer.FileParser
             {
                 case "DT2":
                     NumberOfChannels = NumberOfChannels ?? 32;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)16;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 16;
                     VoltageResolution = VoltageResolution ?? 2e-7f;
                     SamplingFrequency = SamplingFrequency ?? 32000;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.RatLog64;
-                    AdcMaximum = AdcMaximum ?? (int)65536;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)32768;
+                    AdcMaximum = AdcMaximum ?? 65536;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 32768;
                     break;
                 case "DT4":
                     NumberOfChannels = NumberOfChannels ?? 64;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)16;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 16;
                     VoltageResolution = VoltageResolution ?? 2e-7f;
                     SamplingFrequency = SamplingFrequency ?? 32000;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.RatLog64;
-                    AdcMaximum = AdcMaximum ?? (int)65536;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)32768;
+                    AdcMaximum = AdcMaximum ?? 65536;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 32768;
                     break;
                 case "DT6":
                     NumberOfChannels = NumberOfChannels ?? 128;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)16;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 16;
                     VoltageResolution = VoltageResolution ?? 2e-7f;
                     SamplingFrequency = SamplingFrequency ?? 32000;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.RatLog128;
-                    AdcMaximum = AdcMaximum ?? (int)65536;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)32768;
+                    AdcMaximum = AdcMaximum ?? 65536;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 32768;
                     break;
                 case "DT8":
                     NumberOfChannels = NumberOfChannels ?? 8;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)15;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 15;
                     VoltageResolution = VoltageResolution ?? 4.2e-7f;
                     SamplingFrequency = SamplingFrequency ?? 4000;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.LPMouse8;
-                    AdcMaximum = AdcMaximum ?? (int)32768;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)16384;
+                    AdcMaximum = AdcMaximum ?? 32768;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 16384;
                     break;
                 case "DAT":
                     NumberOfChannels = NumberOfChannels ?? 16;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)12;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 12;
                     VoltageResolution = VoltageResolution ?? 3.3e-6f;
                     SamplingFrequency = SamplingFrequency ?? 31250;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.MouseLog16;
-                    AdcMaximum = AdcMaximum ?? (int)4096;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)2048;
+                    AdcMaximum = AdcMaximum ?? 4096;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 2048;
                     break;
                 default:
                     NumberOfChannels = NumberOfChannels ?? 16;
-                    NumberOfAdcBits = NumberOfAdcBits ?? (int)12;
+                    NumberOfAdcBits = NumberOfAdcBits ?? 12;
                     VoltageResolution = VoltageResolution ?? 3.3e-6f;
                     SamplingFrequency = SamplingFrequency ?? 31250;
                     ThisLoggerType = ThisLoggerType ?? LoggerType.MouseLog16;
-                    AdcMaximum = AdcMaximum ?? (int)4096;
-                    AdcMinimum = AdcMinimum ?? (int)0;
-                    AdcOffset = AdcOffset ?? (int)2048;
+                    AdcMaximum = AdcMaximum ?? 4096;
+                    AdcMinimum = AdcMinimum ?? 0;
+                    AdcOffset = AdcOffset ?? 2048;
                     break;
 
             }
@@ -240,7 +240,7 @@ namespace FileViewer.FileParser
                 NumberOfBytes += numBytesInFile;
                 // Every sample is taken as 2 bytes. For example, 32 channels at 32000 Hz use 64000
                 // bytes per ms, so a file of 64,000,000 bytes lasts 1000 ms.
-                float durationMs = (float)((float)numBytesInFile / (2 * NumberOfChannels * (SamplingFrequency / 1000)));
+                float durationMs = (float)(numBytesInFile / (2 * NumberOfChannels * (SamplingFrequency / 1000)));
                 relativeStartTime += durationMs;
             }
 
