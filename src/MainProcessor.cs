@@ -1034,9 +1034,9 @@ namespace FileViewer
 
             var magnetometerData = ((NewFileFormatDataExtractor)
                 DataExtractor).ExtractMultipleMagnetometerData(magnetometerRawBytes, 
-                out int channelCount, ControllerModel.StartTime, ControllerModel.TimeSpan,
+                out int numberOfNullPoints, ControllerModel.StartTime, ControllerModel.TimeSpan,
                 ((NewFileCollectionAttributes)FileCollection).StartTimesOfFiles, firstFileInMemory);
-            MultipleMagnetometerModel.SetData(magnetometerData, channelCount);
+            MultipleMagnetometerModel.SetData(magnetometerData, numberOfNullPoints);
             MultipleMagnetometerPresenter.UpdateDataInView();
         }
         /// <summary>
@@ -1115,9 +1115,9 @@ namespace FileViewer
             {
                 return;
             }
-            int totalSamples = 0;
-            int sampleIndex = 0;
-            int channelIndex = 0;
+            int startOfViewData = 0;
+            int numberOfNullPoints = 0;
+            int numberOfPostViewPoints = 0;
             
             byte[] data;
             int channelToExtract;
@@ -1130,7 +1130,7 @@ namespace FileViewer
                 byte[] rawData = 
                     DataExtractor.ExtractByteDataToProcess(DataPreprocessor.BytesInMemory, (int)FileCollection.SamplingFrequency, 
                     ControllerModel.StartTime, ControllerModel.TimeSpan, FileCollection.RelativeStartTimesOfFiles[firstFileInMemory], FileCollection.NumberOfChannels.Value,
-                    ref totalSamples, ref sampleIndex, ref channelIndex, DataPreprocessor.AudioBufferInPoints, 0);
+                    ref startOfViewData, ref numberOfNullPoints, ref numberOfPostViewPoints, DataPreprocessor.AudioBufferInPoints, 0);
                 // A null result means no data for the requested window; the audio view keeps its
                 // previous content.
                 if(rawData == null)
@@ -1158,7 +1158,7 @@ namespace FileViewer
                 byte[] startupData =
                     DataExtractor.ExtractByteDataToProcess(rawData, (float)((NewFileCollectionAttributes)FileCollection).AudioSamplingRate,
                     ControllerModel.StartTime, ControllerModel.TimeSpan, FileCollection.RelativeStartTimesOfFiles[firstFileInMemory], audioNumberOfChannels,
-                    ref totalSamples, ref sampleIndex, ref channelIndex, DataPreprocessor.AudioBufferInPoints, 0);
+                    ref startOfViewData, ref numberOfNullPoints, ref numberOfPostViewPoints, DataPreprocessor.AudioBufferInPoints, 0);
                 if (startupData == null)
                 {
                     return;
@@ -1169,10 +1169,10 @@ namespace FileViewer
             // The new format has its own audio bit depth and sign; the old format's audio channel
             // shares the neural ADC's.
             var newFileCollection = FileCollection as NewFileCollectionAttributes;
-            float[] dataInFloatingPoint = AudioModel.ProcessAudioData(data, totalSamples, newFileCollection?.AudioNumberOfBits.Value ?? FileCollection.NumberOfAdcBits.Value,
+            float[] dataInFloatingPoint = AudioModel.ProcessAudioData(data, startOfViewData, newFileCollection?.AudioNumberOfBits.Value ?? FileCollection.NumberOfAdcBits.Value,
                   newFileCollection?.AudioIsSigned.Value ?? FileCollection.AreAdcSigned != 0);
 
-            AudioPresenter.UpdateAudioDataToDisplay(dataInFloatingPoint, sampleIndex);
+            AudioPresenter.UpdateAudioDataToDisplay(dataInFloatingPoint, numberOfNullPoints);
             AudioPresenter.UpdateDataInView();
         }
 
@@ -1211,7 +1211,7 @@ namespace FileViewer
         {
             var altimeterPartition = ((NewFileCollectionAttributes)FileCollection).PartitionInfoList.Where(i => i.DataType == DataTypes.Altimeter).First();
           
-            byte[] motionSensorRawBytes = ((NewFileFormatDataExtractor)
+            byte[] altimeterRawBytes = ((NewFileFormatDataExtractor)
                     DataExtractor).ExtractByteDataByType(
                     DataPreprocessor.BytesInMemory,
                     (int)altimeterPartition.PartitionStart, (int)altimeterPartition.PartitionSize,
@@ -1219,11 +1219,11 @@ namespace FileViewer
                     );
 
             var altimeterData = 
-                ((NewFileFormatDataExtractor)DataExtractor).ExtractAltimeterData(motionSensorRawBytes, 
-                out int numberOfDataEntries,ControllerModel.StartTime,
+                ((NewFileFormatDataExtractor)DataExtractor).ExtractAltimeterData(altimeterRawBytes, 
+                out int numberOfNullPoints,ControllerModel.StartTime,
                 ControllerModel.TimeSpan, ((NewFileCollectionAttributes)FileCollection).StartTimesOfFiles, firstFileInMemory,
                 ((NewFileCollectionAttributes)FileCollection).BlockPeriodMs);
-            AltimeterModel.SetData(altimeterData, numberOfDataEntries);
+            AltimeterModel.SetData(altimeterData, numberOfNullPoints);
             AltimeterModel.ConvertRawToMeters();
             AltimeterPresenter.UpdateDataInView();
             AltimeterPresenter.UpdateYAxis();
@@ -1247,10 +1247,10 @@ namespace FileViewer
            
             var thermistorSensorData =
                 ((NewFileFormatDataExtractor)DataExtractor).ExtractThermistorData(thermistorSensorRawBytes,
-                out int numberOfDataEntries, ControllerModel.StartTime,
+                out int numberOfNullPoints, ControllerModel.StartTime,
                 ControllerModel.TimeSpan, ((NewFileCollectionAttributes)FileCollection).StartTimesOfFiles, firstFileInMemory, IsThermistorFirstInitialized);
 
-            ThermistorModel.SetData(thermistorSensorData, numberOfDataEntries,IsThermistorFirstInitialized);
+            ThermistorModel.SetData(thermistorSensorData, numberOfNullPoints,IsThermistorFirstInitialized);
             ThermistorModel.ConvertRawToDegrees();
             ThermistorPresenter.UpdateDataInView();
             ThermistorPresenter.UpdateYAxis();
@@ -1302,21 +1302,21 @@ namespace FileViewer
 
         /// <summary>
         /// Pulls the neural bytes for the window plus pre and post buffers and records the
-        /// extractor's sample and channel indices on the continuous model. Returns null when the
+        /// extractor's view start, null and post-view point counts on the continuous model. Returns null when the
         /// extractor returns null; the indices are then not updated.
         /// </summary>
         private byte[] ExtractNeuralData(int firstFileInMemory)
         {
-            int totalSamples = 0;
-            int sampleIndex = 0;
-            int channelIndex = 0;
+            int startOfViewData = 0;
+            int numberOfNullPoints = 0;
+            int numberOfPostViewPoints = 0;
 
             byte[] neuralData = new byte[0];
             if (DataExtractor is OldFileFormatDataExtractor)
             {
                 neuralData = DataExtractor.ExtractByteDataToProcess(DataPreprocessor.BytesInMemory, (int)FileCollection.SamplingFrequency,
                     ControllerModel.StartTime, ControllerModel.TimeSpan, FileCollection.RelativeStartTimesOfFiles[firstFileInMemory], FileCollection.NumberOfChannels.Value,
-                    ref totalSamples, ref sampleIndex, ref channelIndex, DataPreprocessor.PreNeuralBuffer, DataPreprocessor.PostNeuralBuffer);
+                    ref startOfViewData, ref numberOfNullPoints, ref numberOfPostViewPoints, DataPreprocessor.PreNeuralBuffer, DataPreprocessor.PostNeuralBuffer);
                 if(neuralData == null)
                 {
                     return null;
@@ -1331,7 +1331,7 @@ namespace FileViewer
                 
                 neuralData = DataExtractor.ExtractByteDataToProcess(rawNeuralData, (float)FileCollection.SamplingFrequency,
                     ControllerModel.StartTime, ControllerModel.TimeSpan, FileCollection.RelativeStartTimesOfFiles[firstFileInMemory], FileCollection.NumberOfChannels.Value,
-                    ref totalSamples, ref sampleIndex, ref channelIndex, DataPreprocessor.PreNeuralBuffer, DataPreprocessor.PostNeuralBuffer);
+                    ref startOfViewData, ref numberOfNullPoints, ref numberOfPostViewPoints, DataPreprocessor.PreNeuralBuffer, DataPreprocessor.PostNeuralBuffer);
                 if (neuralData == null)
                 {
                     return null;
@@ -1339,7 +1339,7 @@ namespace FileViewer
             }
             // If the extractor is neither known type the empty array is returned with zeroed
             // indices.
-            ContinuousDataModel.UpdateIndices(totalSamples, sampleIndex, channelIndex);
+            ContinuousDataModel.UpdateIndices(startOfViewData, numberOfNullPoints, numberOfPostViewPoints);
 
             return neuralData;
         }

@@ -13,8 +13,6 @@ namespace FileViewer.Presenters
     {
         private IAltimeterViewer AltimeterView { get; set; }
 
-        private IControllerModel ControllerModel { get; set; }
-
         private AltimeterModel AltimeterModel { get; set; }
 
         private float minDisplayValue { get; set; }
@@ -27,7 +25,6 @@ namespace FileViewer.Presenters
         {
             AltimeterModel = (AltimeterModel)altimeterModel;
             AltimeterView = altimeterViewer;
-            ControllerModel = controllerModel;
             ControllerModel.OnUpdateAltimeterRange += ControllerModel_OnUpdateAltimeterRange;
 
             UpdateXAxis();

@@ -124,14 +124,14 @@ namespace FileViewer.Presenters
             AudioCustomZoom audioCustomZoom = new AudioCustomZoom();
             // Opens a separate zoom dialog for the dragged rectangle. The drag percentages are
             // converted against the current start time and span.
-            audioCustomZoom.SetXAxis(ViewerClass.XAxis, ViewerClass.XAxisView.Width, bd.StartTime, bd.TimeSpan, e.WidthAsPercent,
+            audioCustomZoom.SetXAxis(ViewerClass.XAxis, ViewerClass.XAxisView.Width, ControllerModel.StartTime, ControllerModel.TimeSpan, e.WidthAsPercent,
                 e.XStartAsPercent);
             audioCustomZoom.SetYAxis((YAxisValues)ViewerClass.YAxis, ViewerClass.YAxisView.Height - ViewerClass.XAxisView.Height,
                 e.HeightAsPercent, e.YStartAsPercent, 1);
 
             audioCustomZoom.SetColorList();
             // If Plot fails, the selection rectangle is still cleared, and no dialog is shown.
-            if (!audioCustomZoom.Plot(e, bd.StartTime, bd.TimeSpan, AudioModel.Frequency,
+            if (!audioCustomZoom.Plot(e, ControllerModel.StartTime, ControllerModel.TimeSpan, AudioModel.Frequency,
                     AudioModel.NumberOfNullPoints, new List<float[]>() { AudioModel.DataToPlot }, new List<int>() { 0 }, 1))
             {
                 audioCustomZoom.Dispose();
@@ -166,7 +166,7 @@ namespace FileViewer.Presenters
                     ViewerClass.Refresh();
                     break;
                 case "AudioScale":
-                    ((AudioViewer)ViewerClass).ViewRange = bd.AudioScale;
+                    ((AudioViewer)ViewerClass).ViewRange = ControllerModel.AudioScale;
                     ((AudioViewer)ViewerClass).ScalePointsToViewRange();
                     ((AudioViewer)ViewerClass).MainView.Refresh();
                     UpdateYAxis();
@@ -190,7 +190,7 @@ namespace FileViewer.Presenters
             // The audio is converted to bytes first, and that byte data is amplified by the
             // current volume before playing.
             byte[] byteRepresentationOfSoundInView = AudioModel.ConvertFilteredDataToByte();
-            byte[] amplifiedByteRepresentationOfSoundInView = AudioModel.AmplifyAudio(byteRepresentationOfSoundInView, bd.Volume);
+            byte[] amplifiedByteRepresentationOfSoundInView = AudioModel.AmplifyAudio(byteRepresentationOfSoundInView, ControllerModel.Volume);
 
             AudioPlayer.PlayData(amplifiedByteRepresentationOfSoundInView, (int)AudioModel.Frequency);
             AudioPlayer.IsPlaying = true;
@@ -233,8 +233,8 @@ namespace FileViewer.Presenters
                 // The played fraction of the view: remaining playback time is scaled by PlaySpeed
                 // to view time. Example: a 10 s view at 2x speed with 3 s left gives (10-6)/10 =
                 // 0.4.
-                float percent = (float)((bd.TimeSpan - (remainingAudioDataToPlay.TotalSeconds * AudioPlayer.PlaySpeed))
-                    / bd.TimeSpan);
+                float percent = (float)((ControllerModel.TimeSpan - (remainingAudioDataToPlay.TotalSeconds * AudioPlayer.PlaySpeed))
+                    / ControllerModel.TimeSpan);
                 ((AudioViewer)ViewerClass).AudioPlayPercentage = percent;
             });
             // After the await the code resumes on the UI thread, so Refresh runs on the control's

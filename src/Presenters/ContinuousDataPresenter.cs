@@ -26,8 +26,6 @@ namespace FileViewer.Presenters
 
         #region Properties
 
-        private IControllerModel ControllerModel => bd;
-
         private IContinuousDataModel ContinuousDataModel
         {
             get;

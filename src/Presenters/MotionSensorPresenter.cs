@@ -16,7 +16,6 @@ namespace FileViewer.Presenters
     class MotionSensorPresenter : ScrollableParentPresenter
     {
         private IMotionSensorModel MotionSensorModel { get; set; }
-        private IControllerModel ControllerModel => bd;
         public override event ScrollMouseEventHandler ZoomEvent;
         public delegate void MotionSensorEventHandler(object sender, MotionSensorEventArgs e);
         public event ClickDragMouseEventHandler OnClickDragMouse;

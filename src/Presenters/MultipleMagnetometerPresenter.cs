@@ -14,7 +14,6 @@ namespace FileViewer.Presenters
     class MultipleMagnetometerPresenter : ScrollableParentPresenter
     {
         private IMultipleMagnetometerModel MultipleMagnetometerModel { get; set; }
-        private IControllerModel ControllerModel => bd;
         public override event ScrollMouseEventHandler ZoomEvent;
         private IMultipleMagnetometerView MultipleMagnetometerView { get; set; }
         public delegate void MotionSensorEventHandler(object sender, MotionSensorEventArgs e);

@@ -15,7 +15,7 @@ namespace FileViewer.Presenters {
     public abstract class ParentPresenter {
 
         #region IControllerModel properties
-        protected IControllerModel bd;
+        protected IControllerModel ControllerModel;
         #endregion
 
         #region View properties
@@ -42,7 +42,7 @@ namespace FileViewer.Presenters {
         public ParentPresenter (IControllerModel controllerModel, ViewerClass viewerClass, IMainModel mainModel) {
             MainModel = mainModel;
 
-            bd = controllerModel;
+            ControllerModel = controllerModel;
             ViewerClass = viewerClass;
 
             SubscribeToModelEvents ();
@@ -92,14 +92,14 @@ namespace FileViewer.Presenters {
         #region Subscribe
 
         private void SubscribeToControllerModelEvents () {
-            bd.OnUpdateMultipleProperties += ControllerModel_OnUpdateMultipleProperties;
+            ControllerModel.OnUpdateMultipleProperties += ControllerModel_OnUpdateMultipleProperties;
         }
 
         #endregion
 
         #region Unsubscribe
         private void UnsubscribeToControllerModelEvents () {
-            bd.OnUpdateMultipleProperties -= ControllerModel_OnUpdateMultipleProperties;
+            ControllerModel.OnUpdateMultipleProperties -= ControllerModel_OnUpdateMultipleProperties;
         }
 
         /// <summary>
@@ -172,14 +172,14 @@ namespace FileViewer.Presenters {
             float scrollBarValueInSec = ViewerClass.ScrollBar.Value / 1000f;
             // Writes only on a real change, so a bar moved from the model's own value does not
             // raise another property change.
-            if (bd.StartTime != scrollBarValueInSec)
-                bd.StartTime = ViewerClass.ScrollBar.Value / 1000f;
+            if (ControllerModel.StartTime != scrollBarValueInSec)
+                ControllerModel.StartTime = ViewerClass.ScrollBar.Value / 1000f;
         }
 
 
         #region Subscriptions
         private void SubscribeToModelEvents () {
-            bd.PropertyChanged += ControllerModel_PropertyChanged;
+            ControllerModel.PropertyChanged += ControllerModel_PropertyChanged;
             MainModel.PropertyChanged += MainModel_PropertyChanged;
         }
         #endregion
@@ -188,7 +188,7 @@ namespace FileViewer.Presenters {
         #region Unsubscriptions
 
         private void UnsubscribeToModelEvents () {
-            bd.PropertyChanged -= ControllerModel_PropertyChanged;
+            ControllerModel.PropertyChanged -= ControllerModel_PropertyChanged;
             MainModel.PropertyChanged -= MainModel_PropertyChanged;
         }
         #endregion
@@ -213,13 +213,13 @@ namespace FileViewer.Presenters {
         /// </summary>
         protected void SetStartTime () {
             //Math.Round returns a double so we cast it to int
-            int startTimeInMS = (int)( Math.Min(Math.Round(bd.StartTime * 1000), ViewerClass.ScrollBar.Maximum) );
+            int startTimeInMS = (int)( Math.Min(Math.Round(ControllerModel.StartTime * 1000), ViewerClass.ScrollBar.Maximum) );
             if (ViewerClass.ScrollBar.Value != startTimeInMS)
                 ViewerClass.ScrollBar.Value = startTimeInMS;
         }
 
         protected void SetTimeSpan () {
-            ViewerClass.ScrollBar.AdjustScrollBarToZoom (bd.SamplingFrequency, bd.TimeSpan);
+            ViewerClass.ScrollBar.AdjustScrollBarToZoom (ControllerModel.SamplingFrequency, ControllerModel.TimeSpan);
         }
 
         /// <summary>
@@ -228,8 +228,8 @@ namespace FileViewer.Presenters {
         protected void SetFinalTime () {
             // Rounds up so the final fraction of a millisecond stays reachable; 12.3401 s gives
             // 12341.
-            int finalTimeInMS = (int)Math.Ceiling(bd.FinalTimeInS * 1000);
-            ViewerClass.ScrollBar.SetScrollBar (finalTimeInMS, bd.SamplingFrequency, bd.TimeSpan);
+            int finalTimeInMS = (int)Math.Ceiling(ControllerModel.FinalTimeInS * 1000);
+            ViewerClass.ScrollBar.SetScrollBar (finalTimeInMS, ControllerModel.SamplingFrequency, ControllerModel.TimeSpan);
         }
 
 

@@ -21,8 +21,8 @@ namespace FileViewer.Presenters {
         /// A new axis object is built on every call from the current start, span and width.
         /// </summary>
         internal void UpdateXAxis () {
-            float startTime = bd.StartTime;
-            float timeSpan = bd.TimeSpan;
+            float startTime = ControllerModel.StartTime;
+            float timeSpan = ControllerModel.TimeSpan;
             int graphWidth = ViewerClass.XAxisView.Width;
             ViewerClass.XAxis = new XAxisScrollable (startTime, timeSpan);
             ( (XAxisScrollable)ViewerClass.XAxis ).SetTicksAndLabels (timeSpan, startTime, graphWidth);

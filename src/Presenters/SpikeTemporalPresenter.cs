@@ -149,7 +149,7 @@ namespace FileViewer.Presenters {
         //Shows the selected region of the view in a custom zoom dialog
         void SpikeTemporalPresenter_CustomZoom (object sender, ClickDragMouseEventArgs e) {
             SpikeTemporalCustom customViewer = new SpikeTemporalCustom();
-            customViewer.SetXAxis (ViewerClass.XAxis, ViewerClass.XAxisView.Width, bd.StartTime, bd.TimeSpan, e.WidthAsPercent, e.XStartAsPercent);
+            customViewer.SetXAxis (ViewerClass.XAxis, ViewerClass.XAxisView.Width, ControllerModel.StartTime, ControllerModel.TimeSpan, e.WidthAsPercent, e.XStartAsPercent);
             //get YAxis
             customViewer.SetYAxis ((YAxisChannels)ViewerClass.YAxis, ViewerClass.YAxisView.Height - ViewerClass.XAxisView.Height, e.HeightAsPercent, e.YStartAsPercent, VScrollableView.ListOfChannelsInView);
             //setcolorlist
@@ -163,8 +163,8 @@ namespace FileViewer.Presenters {
             customViewer.SetFirstChannelInViewIndex (VScrollableView.VScrollBar.Value);
             // Plot is called twice here; the result of the second call decides whether the dialog
             // is shown.
-            customViewer.Plot (e, bd.StartTime, bd.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView);
-            if (!customViewer.Plot (e, bd.StartTime, bd.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView)) {  //if no data to display/error
+            customViewer.Plot (e, ControllerModel.StartTime, ControllerModel.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView);
+            if (!customViewer.Plot (e, ControllerModel.StartTime, ControllerModel.TimeSpan, SpikeModel.NeuralSpikes, CustomList, SpikeModel.PointsPerChannelInView)) {  //if no data to display/error
                 customViewer.Dispose();
                 ViewerClass.DrawRectangle = false;
                 ViewerClass.MainView.Refresh();

@@ -14,7 +14,6 @@ namespace FileViewer.Presenters {
         IThermistorModel ThermistorModel { get; set; }
         IThermistorViewer ThermistorViewer { get; set; }
         public override event ScrollMouseEventHandler ZoomEvent;
-        IControllerModel ControllerModel { get; set; }
 
         float minDisplayValue { get; set; }
         float maxDisplayValue { get; set; }
@@ -28,7 +27,6 @@ namespace FileViewer.Presenters {
             ThermistorModel = thermistorModel;
             ThermistorViewer = thermistorViewer;
 
-            ControllerModel = controllerModel;
             // Detached again in Dispose.
             ControllerModel.OnUpdateThermistorRange += ControllerModel_OnUpdateThermistorRange;
         }
