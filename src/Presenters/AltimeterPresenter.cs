@@ -38,7 +38,7 @@ namespace FileViewer.Presenters
 
         public override event ScrollMouseEventHandler ZoomEvent;
 
-        internal void Dispose()
+        internal override void Dispose()
         {
             ControllerModel.OnUpdateAltimeterRange -= ControllerModel_OnUpdateAltimeterRange;
             base.Dispose();
@@ -51,8 +51,6 @@ namespace FileViewer.Presenters
             if (AltimeterModel.AltimeterDataStruct.altimeterData == null)
                 return;
             int numberOfYTicks = 5;
-            ((AltimeterViewer)ViewerClass).YAxis = new YAxisValues(numberOfYTicks);
-
             int numberOfDecimalsToDisplay = 2;
             // Example: an average of 10 and a range of 2 give an axis from 12 at the top to 8 at
             // the bottom, labelled in 0.5 steps.

@@ -168,9 +168,9 @@ namespace FileViewer.Presenters
                 case "AudioScale":
                     ((AudioViewer)ViewerClass).ViewRange = ControllerModel.AudioScale;
                     ((AudioViewer)ViewerClass).ScalePointsToViewRange();
-                    ((AudioViewer)ViewerClass).MainView.Refresh();
+                    ViewerClass.MainView.Refresh();
                     UpdateYAxis();
-                    ((AudioViewer)ViewerClass).YAxisView.Refresh();
+                    ViewerClass.YAxisView.Refresh();
                     break;
             }
            
@@ -254,7 +254,7 @@ namespace FileViewer.Presenters
         {
             // The wheel zooms only in zoom mode or while Ctrl is held. Otherwise the wheel is
             // ignored here.
-            if (MainModel.ZoomSelected || (System.Windows.Forms.Control.ModifierKeys & Keys.Control) == Keys.Control)
+            if (MainModel.ZoomSelected || (Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 ZoomEvent?.Invoke(sender, new ScrollMouseEventArgs(ViewerClass.MainView.Width, ViewerClass.MainView.Location.X,
                     e.Button, e.Clicks, e.X, e.Y, e.Delta));

@@ -67,10 +67,10 @@ namespace FileViewer.Presenters {
             else { //if ZoomSelected is false and CTRL is not pressed, scroll the view vertically
                 // Each wheel notch moves one channel: a positive Delta (wheel away from the user)
                 // scrolls up, any other value scrolls down.
-                int tempVScroll = e.Delta > 0 ? VScrollableView.VScrollBar.Value - 1 : VScrollableView.VScrollBar.Value + 1;
+                int newVScrollValue = e.Delta > 0 ? VScrollableView.VScrollBar.Value - 1 : VScrollableView.VScrollBar.Value + 1;
                 // Clamped to 0 .. Maximum - LargeChange + 1, the highest value a WinForms scroll
                 // bar reaches by user input; for example Maximum 31 and LargeChange 8 give 24.
-                UpdateVScrollBar (Math.Max (0, Math.Min (tempVScroll, ( VScrollableView.VScrollBar.Maximum - VScrollableView.VScrollBar.LargeChange ) + 1)));
+                UpdateVScrollBar (Math.Max (0, Math.Min (newVScrollValue, ( VScrollableView.VScrollBar.Maximum - VScrollableView.VScrollBar.LargeChange ) + 1)));
             }
         }
 

@@ -78,8 +78,8 @@ namespace FileViewer.Presenters {
             minDisplayValue = maxDisplayValue - (2 * ControllerModel.ThermistorRange);
 
             //Initialize y-axis
-            int numberOfDecimalPlaces0 = 1;
-            ( (YAxisValues)ViewerClass.YAxis ).UpdateYAxis (maxDisplayValue, ViewerClass.YAxisView.Width, ViewerClass.YAxisView.Height - ViewerClass.XAxisView.Height, numberOfDecimalPlaces0, minDisplayValue);
+            int numberOfDecimalPlaces = 1;
+            ( (YAxisValues)ViewerClass.YAxis ).UpdateYAxis (maxDisplayValue, ViewerClass.YAxisView.Width, ViewerClass.YAxisView.Height - ViewerClass.XAxisView.Height, numberOfDecimalPlaces, minDisplayValue);
         }
 
         /// <summary>
@@ -91,8 +91,8 @@ namespace FileViewer.Presenters {
             // the current time window.
             UpdateXAxis ();
             UpdateYAxis ();
-            float bdThermistorRange = ControllerModel.ThermistorRange;
-            ( (ThermistorViewer)ViewerClass ).UpdateDataInView (ThermistorModel, bdThermistorRange, ControllerModel.StartTime, ControllerModel.TimeSpan);
+            float thermistorRange = ControllerModel.ThermistorRange;
+            ( (ThermistorViewer)ViewerClass ).UpdateDataInView (ThermistorModel, thermistorRange, ControllerModel.StartTime, ControllerModel.TimeSpan);
         }
     }
 }
