@@ -7,7 +7,7 @@ namespace FileViewer
     public class ClickDragMouseEventArgs : MouseEventArgs
     {
         /// <summary>
-        /// The weith of the selected area as percentage of the total width.
+        /// The width of the selected area as percentage of the total width.
         /// </summary>
         public float WidthAsPercent { get; private set; }
 
@@ -41,14 +41,14 @@ namespace FileViewer
             rectangle = new Rectangle(left, top, clippedWidth, clippedHeight);
 
             // A rectangle from x 50 to 250 in a 1000 wide view gives start 0.05 and width 0.2.
-            XStartAsPercent = Math.Max(0, (float)rectangle.Location.X / (float)mainViewSize.Width);
-            var width = (float)rectangle.Width / (float)mainViewSize.Width;
+            XStartAsPercent = Math.Max(0, (float)rectangle.Location.X / mainViewSize.Width);
+            var width = (float)rectangle.Width / mainViewSize.Width;
             // Caps the width so start plus width never passes 1, keeping a drag past the right
             // edge inside the view.
             WidthAsPercent = (XStartAsPercent + width) <= 1 ? width : (1 - XStartAsPercent);
 
-            YStartAsPercent = Math.Max(0, (float)rectangle.Location.Y / (float)mainViewSize.Height);
-            var height = (float)rectangle.Height / (float)mainViewSize.Height;
+            YStartAsPercent = Math.Max(0, (float)rectangle.Location.Y / mainViewSize.Height);
+            var height = (float)rectangle.Height / mainViewSize.Height;
             // Caps the height the same way, so start plus height never passes 1.
             HeightAsPercent = (YStartAsPercent + height) <= 1 ? height : (1 - YStartAsPercent);
 
