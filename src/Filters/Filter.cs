@@ -1,4 +1,5 @@
 using System;
+using FileViewer.Models;
 
 namespace FileViewer.Filters
 {
@@ -308,14 +309,14 @@ namespace FileViewer.Filters
             switch (FilterPassType)
             {
                 case FilterPassType.LowPass:
-                    maxFrequency = SampleRate / 2.0f * 0.8;
+                    maxFrequency = SampleRate / 2.0f * FilterModel.MaximumPercentOfNyquist;
                     break;
                 case FilterPassType.HighPass:
                     // The high-pass limit is one hertz below the low-pass limit.
-                    maxFrequency = (SampleRate / 2.0f * 0.8) - 1;
+                    maxFrequency = (SampleRate / 2.0f * FilterModel.MaximumPercentOfNyquist) - 1;
                     break;
                 default:
-                    maxFrequency = SampleRate / 2.0f * 0.8;
+                    maxFrequency = SampleRate / 2.0f * FilterModel.MaximumPercentOfNyquist;
                     break;
             }
             return maxFrequency;
@@ -341,15 +342,15 @@ namespace FileViewer.Filters
 
                     // Halves the step between the last two guesses. Example: from 2.0, with the
                     // last guess at 0, TooHigh moves to 1.0.
-                    double diffAndHalf = Math.Abs(logFrequency - previousLogFrequency) / 2;
+                    double halfStepDown = Math.Abs(logFrequency - previousLogFrequency) / 2;
                     previousLogFrequency = logFrequency;
-                    logFrequency = logFrequency - diffAndHalf;
+                    logFrequency = logFrequency - halfStepDown;
                     break;
                 case FrequencyGuessStatus.TooLow:
 
-                    double diffAndHalf2 = Math.Abs(previousLogFrequency - logFrequency) / 2;
+                    double halfStepUp = Math.Abs(previousLogFrequency - logFrequency) / 2;
                     previousLogFrequency = logFrequency;
-                    logFrequency = logFrequency + diffAndHalf2;
+                    logFrequency = logFrequency + halfStepUp;
                     break;
                 default:
 

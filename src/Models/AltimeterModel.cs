@@ -1,3 +1,4 @@
+using FileViewer.Constants;
 using FileViewer.DataProcessors;
 using System.Collections.Generic;
 
@@ -39,12 +40,9 @@ namespace FileViewer.Models {
         }
 
         private float ConvertAltimeterToMeters (float thisAltimeterValue) {
-            const float altimeter0 = 4096f / 100;
-            const float altimeter1 = 101325f;
-            const float altimeterScale = -11.5f;
             // The raw value is divided by 40.96, then 101325 is subtracted and the result divided
             // by -11.5; a raw value of 4150272 gives 101325 and so 0 m.
-            float metersAboveSeaLevel = ( thisAltimeterValue / altimeter0 - altimeter1 ) / altimeterScale;
+            float metersAboveSeaLevel = ( thisAltimeterValue / NewFileFormat.Altimeter.CountsPerPa - NewFileFormat.Altimeter.AtmosphericPressureSeaLevel ) / NewFileFormat.Altimeter.PaPerM;
             return metersAboveSeaLevel;
         }
 

@@ -99,13 +99,13 @@ namespace FileViewer.Models
             var currentFilters = new FileViewer.Filters.Filter[1];
 
             //HighLowPass
-            var lcoff = Frequency / 2.0f * 0.8; // For lowpass
+            var lowPassCutoff = Frequency / 2.0f * FilterModel.MaximumPercentOfNyquist; // For lowpass
             var fLow = new Butterworth("DefaultLowPass", Frequency, 6,
-                new FilterHighLowPass(lcoff, FilterPassType.LowPass));
+                new FilterHighLowPass(lowPassCutoff, FilterPassType.LowPass));
 
-            var hcoff = 1F; // For highpass
+            var highPassCutoff = 1F; // For highpass
             var fHigh = new Butterworth("DefaultHighPass", Frequency, 4,
-                                         new FilterHighLowPass(hcoff, FilterPassType.HighPass));
+                                         new FilterHighLowPass(highPassCutoff, FilterPassType.HighPass));
             availableFilters[2] = new Butterworth("None", 0, 0, null);
             availableFilters[1] = fHigh;
             availableFilters[0] = fLow;

@@ -415,8 +415,8 @@ namespace FileViewer.Models
             SetField(ref this.timeSpan, finalTime, "TimeSpan", true);
             // The start time is checked after the span is set, because CheckStartTimeValue uses
             // the new TimeSpan.
-            float finalstartTime = CheckStartTimeValue(startTimeValue);
-            SetField(ref startTime, finalstartTime, "StartTime", true);
+            float finalStartTime = CheckStartTimeValue(startTimeValue);
+            SetField(ref startTime, finalStartTime, "StartTime", true);
             ManualUpdateStartTime?.Invoke(this, new EventArgs());
             ManualUpdateTimespan?.Invoke(this, new EventArgs());
             OnUpdateMultipleProperties?.Invoke(this, new EventArgs());

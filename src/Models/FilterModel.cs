@@ -431,24 +431,24 @@ namespace FileViewer.Models
                                     filter = null;
                                     break;
                                 case "Name":
-                                    string tempName = reader.ReadString();
+                                    string importedName = reader.ReadString();
 
                                     // On a name clash, "1" is appended; the loop below then
                                     // replaces the last character with 2, 3, and so on. For
                                     // example, an existing "LP" becomes "LP1", then "LP2". Past 9
                                     // only one character is replaced, so "LP9" becomes "LP10" and
                                     // then "LP111".
-                                    if (FiltersAvailable.FindIndex(x => x.FilterName == tempName) >= 0)
+                                    if (FiltersAvailable.FindIndex(x => x.FilterName == importedName) >= 0)
                                     {
-                                        tempName = FiltersAvailable.FindIndex(x => x.FilterName == tempName) >= 0 ? tempName + "1" : tempName;
+                                        importedName = FiltersAvailable.FindIndex(x => x.FilterName == importedName) >= 0 ? importedName + "1" : importedName;
                                     }
                                     int filterIndex = 2;
-                                    while (FiltersAvailable.FindIndex(x => x.FilterName == tempName) >= 0)
+                                    while (FiltersAvailable.FindIndex(x => x.FilterName == importedName) >= 0)
                                     {
-                                        tempName = tempName.Remove(tempName.Length - 1, 1) + filterIndex.ToString();
+                                        importedName = importedName.Remove(importedName.Length - 1, 1) + filterIndex.ToString();
                                         filterIndex++;
                                     }
-                                    name = tempName;
+                                    name = importedName;
                                     // Validity is reset at each Name element, so fields must
                                     // follow Name within a Filter for their errors to count.
                                     isValidFilter = true;

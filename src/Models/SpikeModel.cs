@@ -322,7 +322,7 @@ namespace FileViewer.Models
             // Instantiate generic low-pass filter.
             int lowPassOrder = 6;
             // Cutoff at 80% of Nyquist. Example: 30000 Hz sampling gives 15000 * 0.8 = 12000 Hz.
-            double lowPassCutoff = Frequency / 2.0f * 0.8;
+            double lowPassCutoff = Frequency / 2.0f * FilterModel.MaximumPercentOfNyquist;
             startupFilters[0] = new Filters.Butterworth("DefaultLowPass", Frequency, lowPassOrder, new Filters.FilterHighLowPass(lowPassCutoff, Filters.FilterPassType.LowPass));
 
             // Instantiate generic high-pass filter.

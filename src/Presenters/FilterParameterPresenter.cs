@@ -149,7 +149,7 @@ namespace FileViewer.Presenters
                 case FilterPassType.LowPass:
                     // The cutoff may be at most 80% of Nyquist, e.g. 30000 Hz sampling allows up
                     // to 12000 Hz.
-                    if( e.CutoffFrequency > 0.8 * FilterModel.Frequency / 2 )
+                    if( e.CutoffFrequency > Models.FilterModel.MaximumPercentOfNyquist * FilterModel.Frequency / 2 )
                     {
                         errorCode = Error.ErrorCodes.STATUS_FILTER_INVALID_CUTOFF_LOWPASS;
 
@@ -178,7 +178,7 @@ namespace FileViewer.Presenters
                         return errorCode;
                     }
 
-                    else if( e.CenterFrequency + e.Bandwidth / 2 > 0.8 * FilterModel.Frequency / 2 )
+                    else if( e.CenterFrequency + e.Bandwidth / 2 > Models.FilterModel.MaximumPercentOfNyquist * FilterModel.Frequency / 2 )
                     {
                         errorCode = Error.ErrorCodes.STATUS_FILTER_INVALID_BANDPASS_LOW;
 
@@ -202,7 +202,7 @@ namespace FileViewer.Presenters
                         return errorCode;
                     }
 
-                    else if( e.CenterFrequency + e.Bandwidth / 2 > 0.8 * FilterModel.Frequency / 2 )
+                    else if( e.CenterFrequency + e.Bandwidth / 2 > Models.FilterModel.MaximumPercentOfNyquist * FilterModel.Frequency / 2 )
                     {
                         errorCode = Error.ErrorCodes.STATUS_FILTER_INVALID_BANDSTOP_HIGH;
 
