@@ -45,7 +45,7 @@ namespace FileViewer.ViewerTools
             }
             else
             {
-                List<float[]> min_MaxList = new List<float[]>(dataToDownsample.Count);
+                List<float[]> minMaxList = new List<float[]>(dataToDownsample.Count);
                 minMaxDecimatedData = new List<List<float>>(dataToDownsample.Count);
 
                 int[] pixelStartIndices = GetPixelStartIndices(numPixelsToDisplay, numPointsPerPixel);
@@ -57,7 +57,7 @@ namespace FileViewer.ViewerTools
                 {
                     // Each pixel holds a min then a max, so a steep edge within one pixel shows as
                     // a vertical stroke.
-                    min_MaxList.Add(new float[numPixelsToDisplay * 2]);
+                    minMaxList.Add(new float[numPixelsToDisplay * 2]);
                     float[] data = dataToDownsample[currentChannel];
 
                     for (int pixelLocIdx = 0; pixelLocIdx < pixelStartIndices.Length; pixelLocIdx++)
@@ -81,14 +81,14 @@ namespace FileViewer.ViewerTools
 
                         // An empty range, possible when a pixel's start equals the next pixel's
                         // start, makes Min throw.
-                        min_MaxList[currentChannel][pixelLocIdx * 2] = destinationArray.Min();
-                        min_MaxList[currentChannel][(pixelLocIdx * 2) + 1] = destinationArray.Max();
+                        minMaxList[currentChannel][pixelLocIdx * 2] = destinationArray.Min();
+                        minMaxList[currentChannel][(pixelLocIdx * 2) + 1] = destinationArray.Max();
                     }
                 }
 
                 for (int currentChannel = 0; currentChannel < dataToDownsample.Count; currentChannel++)
                 {
-                    minMaxDecimatedData.Add(min_MaxList[currentChannel].ToList());
+                    minMaxDecimatedData.Add(minMaxList[currentChannel].ToList());
                 }
             }
             return minMaxDecimatedData;

@@ -417,8 +417,8 @@ namespace FileViewer.Views
 
         private void cbox_Thermistor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int therRange = int.Parse(((ComboBox)sender).SelectedItem.ToString());
-            ThermistorRangeChange?.Invoke(this, new ThermistorRangeEventArgs(therRange));
+            int thermistorRange = int.Parse(((ComboBox)sender).SelectedItem.ToString());
+            ThermistorRangeChange?.Invoke(this, new ThermistorRangeEventArgs(thermistorRange));
         }
 
         #endregion Input Controls Events

@@ -220,20 +220,20 @@ namespace FileViewer.Views
             StopAudioInView?.Invoke(this, e);
         }
 
-        private void PlaySpeekChanged_Click(object sender, EventArgs e)
+        private void PlaySpeedChanged_Click(object sender, EventArgs e)
         {
             // Every playspeed item shares this handler; the clicked item is matched by Name, so
             // renaming one item in the designer silently drops it out of the radio-style check
             // loop.
-            var eSendar = (ToolStripMenuItem)sender;
+            var menuItem = (ToolStripMenuItem)sender;
             for (int i = 0; i < this.playSpeedToolStripMenuItem.DropDownItems.Count; ++i)
             {
-                if (eSendar.Name == playSpeedToolStripMenuItem.DropDown.Items[i].Name)
+                if (menuItem.Name == playSpeedToolStripMenuItem.DropDown.Items[i].Name)
                 {
                     ((ToolStripMenuItem)playSpeedToolStripMenuItem.DropDown.Items[i]).Checked = true;
                     // The speed comes from the item's Text, which must stay "1" or
                     // "numerator/denominator"; for example "1/8" gives 1 / 8 = 0.125. Any other
-                    // text makes Convert.ToDecimal or s2[1] throw.
+                    // text makes Convert.ToDecimal or fraction[1] throw.
                     string s = playSpeedToolStripMenuItem.DropDown.Items[i].Text;
                     decimal v;
                     if (s == "1")
@@ -242,8 +242,8 @@ namespace FileViewer.Views
                     }
                     else
                     {
-                        var s2 = s.Split('/');
-                        v = Convert.ToDecimal(s2[0]) / Convert.ToDecimal(s2[1]);
+                        var fraction = s.Split('/');
+                        v = Convert.ToDecimal(fraction[0]) / Convert.ToDecimal(fraction[1]);
                     }
                     // Playback is stopped before the new speed is raised, so audio never keeps
                     // running at the old rate after the change.

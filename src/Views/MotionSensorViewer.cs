@@ -645,9 +645,9 @@ namespace FileViewer.Views
                 {
                     // The zero line sits halfway down, which assumes the data is scaled
                     // symmetrically around zero.
-                    var line1 = MainViewType.Height / 2f;
-                    g.DrawLine(zeroLine, new PointF(0, line1)
-                        , new PointF(MainViewType.Width, line1));
+                    var zeroLineY = MainViewType.Height / 2f;
+                    g.DrawLine(zeroLine, new PointF(0, zeroLineY)
+                        , new PointF(MainViewType.Width, zeroLineY));
                 }
 
                 using (Pen pen = new Pen(Color.White))

@@ -141,7 +141,7 @@ namespace FileViewer.Views
             // throw.
             for (int sensorIndex = 0; sensorIndex < 3; sensorIndex++)
             {
-                var singleMuliMag = MultipleMagnetometerSingleSensor[sensorIndex];
+                var singleSensorView = MultipleMagnetometerSingleSensor[sensorIndex];
 
                 RawMotionSensorData.Add(multipleMagnetometerData[sensorIndex]);
 
@@ -154,10 +154,10 @@ namespace FileViewer.Views
                         RawMotionSensorData[sensorIndex][xyz].ToArray(),
                         sensorIndex,
                         nullPoints,
-                     singleMuliMag.MainView.Height));
+                     singleSensorView.MainView.Height));
                 }
 
-                singleMuliMag.SetData(processedSensorXYZ);
+                singleSensorView.SetData(processedSensorXYZ);
             }
 
             MainView.Refresh();

@@ -324,9 +324,9 @@ namespace FileViewer.Views
                 }
             }
             //UpperDepolarizationBound
-            using (Pen pen2 = new Pen(Color.Gray))
+            using (Pen thresholdPen = new Pen(Color.Gray))
             {
-                g.DrawLine(pen2, new PointF(0, (float)ThresholdScaled), new PointF(((PictureBox)s).Width, (float)ThresholdScaled));
+                g.DrawLine(thresholdPen, new PointF(0, (float)ThresholdScaled), new PointF(((PictureBox)s).Width, (float)ThresholdScaled));
             }
 
 

@@ -121,7 +121,6 @@ namespace FileViewer.Views
 
             for (int i = 0; i < NumberOfChannelsInView; ++i)
             {
-                var num_chan = ChannelList.IndexOf(ListOfChannelsInView[i]);
                 // Here the color is indexed by channel number, unlike the spike shape view, which
                 // indexes by position in ChannelList.
                 using (Pen pen = new Pen((ColorList[ListOfChannelsInView[i]])))
@@ -136,9 +135,9 @@ namespace FileViewer.Views
 
             if (DrawRectangle)
             {
-                using (Pen pen2 = new Pen(Color.White))
+                using (Pen rectanglePen = new Pen(Color.White))
                 {
-                    g.DrawRectangle(pen2, Rectangle);
+                    g.DrawRectangle(rectanglePen, Rectangle);
                 }
             }
 

@@ -165,9 +165,9 @@ namespace FileViewer.Views
 
             if (DrawRectangle)
             {
-                using (Pen pen2 = new Pen(Color.White))
+                using (Pen rectanglePen = new Pen(Color.White))
                 {
-                    g.DrawRectangle(pen2, Rectangle);
+                    g.DrawRectangle(rectanglePen, Rectangle);
                 }
             }
         }

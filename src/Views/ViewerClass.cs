@@ -172,17 +172,17 @@ namespace FileViewer.Views
         {
             if (this.IsMouseDown)
             {
-                int deltaX1 = this.MouseDownLocation.X;
-                int deltaY1 = this.MouseDownLocation.Y;
-                int deltaX2 = e.Location.X;
-                int deltaY2 = e.Location.Y;
+                int startX = this.MouseDownLocation.X;
+                int startY = this.MouseDownLocation.Y;
+                int endX = e.Location.X;
+                int endY = e.Location.Y;
 
                 // Min and Abs keep width and height positive for drags up or to the left. For
                 // example, down at x=120 and moved to x=80 gives X=80, Width=40.
-                if (this.IsCustomZoomSelected) this.Rectangle = new Rectangle(Math.Min(deltaX1, deltaX2), Math.Min(deltaY2, deltaY1), Math.Abs(deltaX2 - deltaX1), Math.Abs(deltaY2 - deltaY1));
+                if (this.IsCustomZoomSelected) this.Rectangle = new Rectangle(Math.Min(startX, endX), Math.Min(endY, startY), Math.Abs(endX - startX), Math.Abs(endY - startY));
                 else
                 {
-                    this.Rectangle = new Rectangle(Math.Min(deltaX2, deltaX1), 0, Math.Abs(deltaX2 - deltaX1), this.MainView.Height);
+                    this.Rectangle = new Rectangle(Math.Min(endX, startX), 0, Math.Abs(endX - startX), this.MainView.Height);
                 }
 
                 this.MainView.Refresh();

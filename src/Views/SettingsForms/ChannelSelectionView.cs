@@ -153,47 +153,47 @@ namespace FileViewer.Views.SettingsForms
             // Paints the button face: a filled swatch with a black outline, the colour name to its
             // right, a divider line and a small arrow at the right edge that marks it as a
             // dropdown.
-            Graphics squareHarambe = e.Graphics;
-            ColorButton panAxis = (ColorButton)sender;
+            Graphics graphics = e.Graphics;
+            ColorButton button = (ColorButton)sender;
             int size = 11;
             int squarePosX = 4;
             int squarePosBot = 4;
             int colorNamePos = 3;
-            int cuprinolDaleyPos = panAxis.Width - 20;
-            int triHideySize = 2;
+            int dividerPosX = button.Width - 20;
+            int dividerMargin = 2;
 
-            Point[] topSquareVertex =
+            Point[] arrowVertices =
             {
-                new Point(panAxis.Width - 14, 7),
-                new Point(panAxis.Width - 6, 7),
-                new Point(panAxis.Width - 10, 12),
+                new Point(button.Width - 14, 7),
+                new Point(button.Width - 6, 7),
+                new Point(button.Width - 10, 12),
             };
 
-            using (SolidBrush drawShit = new SolidBrush(Color.Black))
+            using (SolidBrush textBrush = new SolidBrush(Color.Black))
             {
                 // The text starts at x = 4 * 2 + 11 = 19, just past the 11 px swatch drawn at x =
                 // 4.
-                squareHarambe.DrawString(panAxis.color.Name, DefaultFont, drawShit, new Point(squarePosX * 2 + size, colorNamePos));
+                graphics.DrawString(button.color.Name, DefaultFont, textBrush, new Point(squarePosX * 2 + size, colorNamePos));
             }
 
-            using (SolidBrush fillHarambe = new SolidBrush(panAxis.color))
+            using (SolidBrush swatchBrush = new SolidBrush(button.color))
             {
-                squareHarambe.FillRectangle(fillHarambe, new Rectangle(squarePosX, squarePosBot, size, size));
+                graphics.FillRectangle(swatchBrush, new Rectangle(squarePosX, squarePosBot, size, size));
             }
 
-            using (Pen drawHarambe = new Pen(Color.Black))
+            using (Pen outlinePen = new Pen(Color.Black))
             {
-                squareHarambe.DrawRectangle(drawHarambe, new Rectangle(squarePosX, squarePosBot, size, size));
+                graphics.DrawRectangle(outlinePen, new Rectangle(squarePosX, squarePosBot, size, size));
             }
 
-            using (Pen separateHarambe = new Pen(Color.DarkGray))
+            using (Pen dividerPen = new Pen(Color.DarkGray))
             {
-                squareHarambe.DrawLine(separateHarambe, cuprinolDaleyPos, triHideySize, cuprinolDaleyPos, panAxis.Height - triHideySize);
+                graphics.DrawLine(dividerPen, dividerPosX, dividerMargin, dividerPosX, button.Height - dividerMargin);
             }
 
-            using (SolidBrush fillDaleyChan = new SolidBrush(Color.DarkSlateBlue))
+            using (SolidBrush arrowBrush = new SolidBrush(Color.DarkSlateBlue))
             {
-                squareHarambe.FillPolygon(fillDaleyChan, topSquareVertex);
+                graphics.FillPolygon(arrowBrush, arrowVertices);
             }
         }
 
@@ -221,9 +221,9 @@ namespace FileViewer.Views.SettingsForms
         /// </summary>
         private void ColorDropDown_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ColorDropdown obj = (ColorDropdown)sender;
-            int chanId = obj.ChannelId;
-            ColorList[chanId] = (Color)(obj.Items[obj.SelectedIndex]);
+            ColorDropdown dropdown = (ColorDropdown)sender;
+            int chanId = dropdown.ChannelId;
+            ColorList[chanId] = (Color)(dropdown.Items[dropdown.SelectedIndex]);
             foreach (Control control in this.Controls)
             {
                 if (control is ColorButton)
@@ -237,7 +237,7 @@ namespace FileViewer.Views.SettingsForms
             }
             // The dropdown is disposed inside its own SelectedIndexChanged handler, which also
             // removes it from the form's controls.
-            obj.Dispose();
+            dropdown.Dispose();
         }
 
         public void ShowView()
@@ -264,19 +264,19 @@ namespace FileViewer.Views.SettingsForms
             // text format set in CheckBoxChannel. Setting Checked above also fires
             // CheckboxChanged, which adds ids to the old list; that list is cleared and replaced
             // afterwards.
-            List<int> tempSelectList = new List<int>(256);
+            List<int> selectList = new List<int>(256);
             foreach (Control eachControl in Controls)
             {
                 if (eachControl.GetType() == typeof(CheckBoxChannel))
                 {
-                    CheckBoxChannel tempCheckBox = (CheckBoxChannel)eachControl;
-                    tempCheckBox.Checked = true;
-                    int.TryParse(tempCheckBox.Text.Split(' ')[1], out int indexVal);
-                    tempSelectList.Add(indexVal);
+                    CheckBoxChannel checkBox = (CheckBoxChannel)eachControl;
+                    checkBox.Checked = true;
+                    int.TryParse(checkBox.Text.Split(' ')[1], out int indexVal);
+                    selectList.Add(indexVal);
                 }
             }
             ListOfChannelsToDisplay.Clear();
-            ListOfChannelsToDisplay = tempSelectList.ToList();
+            ListOfChannelsToDisplay = selectList.ToList();
         }
 
         private void btn_NoChannels_Click(object sender, EventArgs e)
@@ -285,8 +285,8 @@ namespace FileViewer.Views.SettingsForms
             {
                 if (eachControl.GetType() == typeof(CheckBoxChannel))
                 {
-                    CheckBoxChannel tempCheckBox = (CheckBoxChannel)eachControl;
-                    tempCheckBox.Checked = false;
+                    CheckBoxChannel checkBox = (CheckBoxChannel)eachControl;
+                    checkBox.Checked = false;
                 }
             }
             // Unchecking fires CheckboxChanged, which has already removed each id; clearing here
@@ -296,16 +296,16 @@ namespace FileViewer.Views.SettingsForms
 
         private void CheckboxChanged(object sender, EventArgs e)
         {
-            CheckBoxChannel tempCheckBox = (CheckBoxChannel)sender;
-            if (tempCheckBox.CheckState == CheckState.Checked)
+            CheckBoxChannel checkBox = (CheckBoxChannel)sender;
+            if (checkBox.CheckState == CheckState.Checked)
             {
                 // Duplicates are not guarded against; a channel is added each time its box becomes
                 // checked.
-                ListOfChannelsToDisplay.Add(tempCheckBox.chanId);
+                ListOfChannelsToDisplay.Add(checkBox.chanId);
             }
             else
             {
-                ListOfChannelsToDisplay.Remove(tempCheckBox.chanId);
+                ListOfChannelsToDisplay.Remove(checkBox.chanId);
             }
         }
 
@@ -467,9 +467,8 @@ namespace FileViewer.Views.SettingsForms
             // The square fills the item height minus a 2 px margin top and bottom. With 15 px rows
             // it is 11 × 11.
             int colorSquareSize = e.Bounds.Height - 2 * outlineSize;
-            int siz = colorSquareSize;
             Color c = (Color)(Items[e.Index]);
-            Rectangle colorSquare = new Rectangle(e.Bounds.Left + boxSize, e.Bounds.Top + outlineSize, colorSquareSize, siz);
+            Rectangle colorSquare = new Rectangle(e.Bounds.Left + boxSize, e.Bounds.Top + outlineSize, colorSquareSize, colorSquareSize);
 
             using (SolidBrush fillBrush = new SolidBrush(c))
             {
@@ -487,7 +486,7 @@ namespace FileViewer.Views.SettingsForms
                     LineAlignment = StringAlignment.Center
                 })
                 {
-                    int x = e.Bounds.Left + 4 * boxSize + siz;
+                    int x = e.Bounds.Left + 4 * boxSize + colorSquareSize;
                     int y = e.Bounds.Top + (e.Bounds.Height / 2);
                     e.Graphics.DrawString(c.Name, font, Brushes.Black, x, y, stringFormat);
                 }

@@ -152,15 +152,15 @@ namespace FileViewer.Views.SettingsForms
             // filter". Validation rejects zero and negative values in enabled fields, so 0 never
             // comes from user input.
             double parameterCutoffFrequency = ((this.txt_CutoffFrequency.Enabled == true) ? double.Parse(this.txt_CutoffFrequency.Text) : 0);
-            double parmeterCenterFrequency = ((this.txt_CenterFrequency.Enabled == true) ? double.Parse(this.txt_CenterFrequency.Text) : 0);
+            double parameterCenterFrequency = ((this.txt_CenterFrequency.Enabled == true) ? double.Parse(this.txt_CenterFrequency.Text) : 0);
             double parameterBandwidth = ((this.txt_Bandwidth.Enabled == true) ? double.Parse(this.txt_Bandwidth.Text) : 0);
             double parameterPassbandRipple = ((this.txt_PassbandRipple.Enabled == true) ? double.Parse(this.txt_PassbandRipple.Text) : 0);
-            double parameterStopBandAttenutationDb = ((this.txt_StopBandAttenuationDb.Enabled == true) ? double.Parse(this.txt_StopBandAttenuationDb.Text) : 0);
+            double parameterStopBandAttenuationDb = ((this.txt_StopBandAttenuationDb.Enabled == true) ? double.Parse(this.txt_StopBandAttenuationDb.Text) : 0);
             double parameterRolloff = ((this.txt_Rolloff.Enabled == true) ? double.Parse(this.txt_Rolloff.Text) : 0);
 
             AddCustomFilter?.Invoke(this, new EventArgsCustomFilter(filterName, filterType, filterPassType, filterOrder,
-                parameterCutoffFrequency, parmeterCenterFrequency, parameterBandwidth, parameterPassbandRipple,
-                parameterStopBandAttenutationDb, parameterRolloff));
+                parameterCutoffFrequency, parameterCenterFrequency, parameterBandwidth, parameterPassbandRipple,
+                parameterStopBandAttenuationDb, parameterRolloff));
         }
 
         private bool CheckIfFilterValid()
@@ -301,16 +301,16 @@ namespace FileViewer.Views.SettingsForms
             int filterOrder = int.Parse(this.cBox_Order.Text);
 
             double parameterCutoffFrequency = ((this.txt_CutoffFrequency.Enabled == true) ? double.Parse(this.txt_CutoffFrequency.Text) : 0);
-            double parmeterCenterFrequency = ((this.txt_CenterFrequency.Enabled == true) ? double.Parse(this.txt_CenterFrequency.Text) : 0);
+            double parameterCenterFrequency = ((this.txt_CenterFrequency.Enabled == true) ? double.Parse(this.txt_CenterFrequency.Text) : 0);
             double parameterBandwidth = ((this.txt_Bandwidth.Enabled == true) ? double.Parse(this.txt_Bandwidth.Text) : 0);
             double parameterPassbandRipple = ((this.txt_PassbandRipple.Enabled == true) ? double.Parse(this.txt_PassbandRipple.Text) : 0);
-            double parameterStopBandAttenutationDb = ((this.txt_StopBandAttenuationDb.Enabled == true) ? double.Parse(this.txt_StopBandAttenuationDb.Text) : 0);
+            double parameterStopBandAttenuationDb = ((this.txt_StopBandAttenuationDb.Enabled == true) ? double.Parse(this.txt_StopBandAttenuationDb.Text) : 0);
             double parameterRolloff = ((this.txt_Rolloff.Enabled == true) ? double.Parse(this.txt_Rolloff.Text) : 0);
 
             // The preview is raised with a fixed name instead of the user's name.
             PlotCustomFilter?.Invoke(this, new EventArgsCustomFilter("Custom filter", filterType, filterPassType, filterOrder,
-                parameterCutoffFrequency, parmeterCenterFrequency, parameterBandwidth, parameterPassbandRipple,
-                parameterStopBandAttenutationDb, parameterRolloff));
+                parameterCutoffFrequency, parameterCenterFrequency, parameterBandwidth, parameterPassbandRipple,
+                parameterStopBandAttenuationDb, parameterRolloff));
         }
 
         #endregion

@@ -60,12 +60,12 @@ namespace FileViewer.Views.SettingsForms
         {
             // FirstOrDefault returns null when nothing is checked; that group keeps its current
             // range.
-            var selectedR0 = grp_Gyroscope.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
-            var selectedR1 = grp_Accelerometer.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
+            var selectedGyroscopeRange = grp_Gyroscope.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
+            var selectedAccelerometerRange = grp_Accelerometer.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Checked);
             // The range is read back from the label text, taking the first number, e.g. "16 m/s^2"
             // gives 16. Label formatting and parsing must agree on the number format.
-            float gyroRange = selectedR0 == null ? CurrentGyroscopeRange : float.Parse(Regex.Match(selectedR0.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
-            float accelerometerRange = selectedR1 == null ? CurrentAccelerometerRange : float.Parse(Regex.Match(selectedR1.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
+            float gyroRange = selectedGyroscopeRange == null ? CurrentGyroscopeRange : float.Parse(Regex.Match(selectedGyroscopeRange.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
+            float accelerometerRange = selectedAccelerometerRange == null ? CurrentAccelerometerRange : float.Parse(Regex.Match(selectedAccelerometerRange.Text, @"([-+]?[0-9]*\.?[0-9]+)").ToString());
             // Gyroscope comes first in the event arguments, the reverse of the constructor's
             // parameter order.
             MsRangeUpdate?.Invoke(sender, new MsRangeEventArgs(gyroRange, accelerometerRange));
