@@ -55,17 +55,17 @@ namespace FileViewer.Filters
             tlp.ColumnCount = 2;
             filterTabPage.Controls.Add(tlp);
 
-            FilterType FType = thisFilter.Type;
+            FilterType filterType = thisFilter.Type;
 
-            FilterPassType FPassType = thisFilter.FilterPassType;
+            FilterPassType filterPassType = thisFilter.FilterPassType;
 
             // add info to table layout panel (tlp)
             AddRowToTable(tlp, "Filter name:", thisFilter.FilterName);
-            AddRowToTable(tlp, "Filter type:", FType.ToString());
-            AddRowToTable(tlp, "Filter pass type:", FPassType.ToString());
+            AddRowToTable(tlp, "Filter type:", filterType.ToString());
+            AddRowToTable(tlp, "Filter pass type:", filterPassType.ToString());
             AddRowToTable(tlp, "Order:", thisFilter.Order.ToString());
 
-            switch (FPassType)
+            switch (filterPassType)
             {
                 case FilterPassType.LowPass:
                 case FilterPassType.HighPass:
@@ -78,7 +78,7 @@ namespace FileViewer.Filters
                     break;
             }
             
-            switch (FType)
+            switch (filterType)
             {
                 case FilterType.ChebyshevI:
                     AddRowToTable(tlp, "Ripple (dB):", ((Chebyshev1)thisFilter).PassBandRipple.ToString());

@@ -337,7 +337,7 @@ namespace FileViewer.Models
             SingleChannel = null;
             FilterInformation = "";
             StartTime = 0f;
-            TimeSpan = 1f;//Default timepspan: 1 sec
+            TimeSpan = 1f;//Default time span: 1 sec
             VoltageRange = 5000;
             Threshold = 1000;
             AudioScale = 1;

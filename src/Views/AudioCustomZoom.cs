@@ -19,8 +19,8 @@ namespace FileViewer.Views
         {
             YAxis = new YAxisValues(yAxis.yAxisTickLabels.Count);
             // The zoomed value axis always shows two ticks.
-            int numberOfticks = 2;
-            ((YAxisValues)YAxis).UpdateYAxis(maximumValue, YAxisView.Width, (YAxisView.Height - XAxisView.Height), numberOfticks);
+            int numberOfTicks = 2;
+            ((YAxisValues)YAxis).UpdateYAxis(maximumValue, YAxisView.Width, (YAxisView.Height - XAxisView.Height), numberOfTicks);
             ScaleYAxisValues(yAxis, yMinusXOriginalViewHeight, heightInPercent, offsetInPercent);
             YAxisView.Refresh();
         }

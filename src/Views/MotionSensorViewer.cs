@@ -36,7 +36,7 @@ namespace FileViewer.Views
         /// <summary>
         /// Constructor for MotionSensorView: creates tab, sets up axes, creates plots
         /// </summary>
-        public MotionSensorViewer(float gyroscropeRange, float accelerometerRange, float magnetometerRange)
+        public MotionSensorViewer(float gyroscopeRange, float accelerometerRange, float magnetometerRange)
         {
             InitializeComponent();
 
@@ -73,7 +73,7 @@ namespace FileViewer.Views
                         // creating it also adds its plot and y-axis boxes to the table panels, so
                         // creation order decides row order.
                         MotionSensorDataSingleTypeArray[MSType] =
-                            new MotionSensorDataSingleType((MotionSensorDataTypes)MSType, this, gyroscropeRange);
+                            new MotionSensorDataSingleType((MotionSensorDataTypes)MSType, this, gyroscopeRange);
                         break;
                     case MotionSensorDataTypes.Magnetometer:
                         MotionSensorDataSingleTypeArray[MSType] =
