@@ -53,9 +53,7 @@ namespace FileViewer.Audio
 
             // The previous player is detached and released with its stream before new ones are
             // built, so its playback task tells no one of its end.
-            UnsubscribeToSoundPlayerEvents();
-            ExtendedSoundPlayer?.Dispose();
-            WMS?.Dispose();
+            DisposeResources();
             WMS = new WaveMemoryStream(audioDataAsBytes, (int)(adjFreq), numberOfBitsPerSample, numberOfChannels);
 
 
