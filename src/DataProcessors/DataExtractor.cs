@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FileViewer.Constants;
 
 namespace FileViewer.DataProcessors
 {
@@ -242,7 +243,7 @@ namespace FileViewer.DataProcessors
             for (int i = 0; i < dataIndices.Count; i++)
             {
                 //read the value 20 bytes into the block and divide by 16 to get the timestamp
-                timestamps.Add(BitConverter.ToInt32(motionSensorData, dataIndices[i] + 20) / 16);
+                timestamps.Add(BitConverter.ToInt32(motionSensorData, dataIndices[i] + ConstantValues.MotionSensor.TimestampOffset) / ConstantValues.MotionSensor.TimestampTicksPerMs);
             }
 
             return timestamps;

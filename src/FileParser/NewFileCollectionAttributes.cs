@@ -357,7 +357,7 @@ namespace FileViewer.FileParser
             if ((DataTypesPresent & DataTypes.MotionSensor) != 0)
             {
                 uint partitionStart = (from i in PartitionInfoList where i.DataType == DataTypes.MotionSensor select i.PartitionStart).First();
-                uint numBytSkipBlockMetadata = 20;
+                uint numBytSkipBlockMetadata = ConstantValues.MotionSensor.TimestampOffset;
                 int firstFileStartTimeBlocks = 0;
                 int blockSensFreq = 0;
                 for (int iFile = 0; iFile < DataFiles.Length; ++iFile)
@@ -373,7 +373,7 @@ namespace FileViewer.FileParser
                         {
                             // The sensor timestamp is divided by 16, and each later file's start
                             // is measured from the first file's start.
-                            firstFileStartTimeBlocks = startingTimeStampBlocks / 16;
+                            firstFileStartTimeBlocks = startingTimeStampBlocks / ConstantValues.MotionSensor.TimestampTicksPerMs;
                             binaryReader.BaseStream.Seek(partitionStart + 12, SeekOrigin.Begin);
                             // Reads the accelerometer partition length (16-bit word 6, as the
                             // data extractor does) and divides it by 3 axes: samples per block.
@@ -382,7 +382,7 @@ namespace FileViewer.FileParser
                             RelativeStartTimesOfFiles[0] = 0;
                         }
                         else
-                            RelativeStartTimesOfFiles[iFile] = startingTimeStampBlocks / 16 - firstFileStartTimeBlocks;
+                            RelativeStartTimesOfFiles[iFile] = startingTimeStampBlocks / ConstantValues.MotionSensor.TimestampTicksPerMs - firstFileStartTimeBlocks;
 
                         if (iFile == DataFiles.Length - 1)
                         {
@@ -422,7 +422,7 @@ namespace FileViewer.FileParser
                             }
                             binaryReader.BaseStream.Seek((firstBlockStart * BlockSize) + partitionStart + numBytSkipBlockMetadata, SeekOrigin.Begin);
                             startingTimeStampMs = binaryReader.ReadInt32();
-                            relStartTimeFinalFile = startingTimeStampMs / 16 - firstFileStartTimeBlocks;
+                            relStartTimeFinalFile = startingTimeStampMs / ConstantValues.MotionSensor.TimestampTicksPerMs - firstFileStartTimeBlocks;
                             int sensorBlocksPerInterval = (int)Math.Round(blockSensFreq * AccelerometerSamplingFrequency / 1000.0F);
                             // The last written block adds its own sensor interval, and the total
                             // is the length of the collection.
